@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Blinks the attached Image between white and red for a given time, then leaves it white.
+/// </summary>
+public class MobileTimerAnnim : MonoBehaviour
+{
+    public static MobileTimerAnnim MobileTimerAnnimContoler;
+
+
+    void OnEnable()
+    {
+        MobileTimerAnnimContoler = this;
+    }
+
+    public void PLayTimerAnnimation(float AnnimationTime)
+    {
+        Debug.Log("Play annimation for time " + AnnimationTime );
+
+        // Started by name so StopCoroutine can stop it by name; calling this again while running
+        // starts a second blinking loop.
+        StartCoroutine("StartAnnim");
+        Invoke("StopAnnimation", AnnimationTime);
+    }
+
+    IEnumerator StartAnnim()
+    {
+        while (true)
+        {
+            // Toggles every 0.25 s; a color other than white first becomes white.
+            if (this.transform.gameObject.GetComponent<Image>().color == Color.white)
+            {
+                this.transform.gameObject.GetComponent<Image>().color = Color.red;
+            }
+            else
+            {
+                this.transform.gameObject.GetComponent<Image>().color = Color.white;
+            }
+            yield return new WaitForSeconds(0.25f);
+        }
+    }
+
+    void StopAnnimation()
+    {
+        StopCoroutine("StartAnnim");
+        this.transform.gameObject.GetComponent<Image>().color = Color.white;
+    }
+}
