@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Kakera;
 
 /// <summary>
 /// Drives one Crown and Anchor round from the shared round timer: closes betting after 49, spins

@@ -4,18 +4,10 @@ using System.Security;
 using UnityEngine;
 using System.Collections;
 
-using Sfs2X.Entities;
-using Sfs2X.Entities.Data;
 using System.Collections.Generic;
 
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Sfs2X;
-using Sfs2X.Util;
-using Sfs2X.Controllers;
-using Sfs2X.Requests;
-using Sfs2X.Core;
-using Sfs2X.Logging;
 
 public class FunRouletteGameScript : MonoBehaviour
 {

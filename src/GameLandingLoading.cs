@@ -2,11 +2,6 @@ using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
-using Sfs2X.Entities;
-using Sfs2X.Util;
-using SimpleJSON;
-using DG.Tweening;
-using TMPro;
 using UnityEngine.UI;
 using UnityEngine;
 
@@ -34,7 +29,7 @@ public class GameLandingLoading : MonoBehaviour
 	void UserDetails()
 	{
 		ISFSObject sendObj = new SFSObject();
-		sendObj.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "YOUR_ENCRYPTION_KEY"));
+		sendObj.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
 
 		Debug.Log(sendObj.GetDump());
 		sfs.Send(new ExtensionRequest("UserDetails", sendObj));

@@ -3,18 +3,11 @@ using System.Security;
 
 using UnityEngine;
 
-using Sfs2X.Entities;
-using Sfs2X.Entities.Data;
 
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using Sfs2X;
-using Sfs2X.Util;
-using Sfs2X.Controllers;
-using Sfs2X.Requests;
-using Sfs2X.Core;
-using Sfs2X.Logging;
 using System;
 
 public class GamePlay : MonoBehaviour

@@ -351,7 +351,7 @@ public class LoadingAllData : MonoBehaviour
         ISFSObject dataOut = new SFSObject();
         // The stored user name is saved encrypted and is decrypted with the same key before each
         // request.
-        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "DECRYPT_KEY_PLACEHOLDER"));
+        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         Debug.Log("Request for GetPlayerInformation " + dataOut.GetDump());
         sfs.Send(new ExtensionRequest("PlayerGameInfo", dataOut));
     }
@@ -361,7 +361,7 @@ public class LoadingAllData : MonoBehaviour
     public void UserEnteryInDB()
     {
         ISFSObject dataOut = new SFSObject();
-        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "DECRYPT_KEY_PLACEHOLDER"));
+        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         dataOut.PutUtfString("game_type", GameModel.mSelectedGame.ToString());
         Debug.Log("Requst for UserEnteryInDB " + dataOut.GetDump());
         sfs.Send(new ExtensionRequest("CheckUserEntryInDb", dataOut));
@@ -383,7 +383,7 @@ public class LoadingAllData : MonoBehaviour
     public void PlayerGameInfoOfCrownAnchor()
     {
         ISFSObject dataOut = new SFSObject();
-        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "DECRYPT_KEY_PLACEHOLDER"));
+        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         Debug.Log("Requst for PlayerGameInfoOfCrownAnchor...........................................!!!!!!!!!!!!!!!!" + dataOut.GetDump());
         sfs.Send(new ExtensionRequest("PlayerGameInfoOfCrownAnchor", dataOut));
     }
@@ -394,7 +394,7 @@ public class LoadingAllData : MonoBehaviour
     public void RqstFetchPlayerGameInfoOfMagicalCompass()
     {
         ISFSObject dataOut = new SFSObject();
-        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "DECRYPT_KEY_PLACEHOLDER"));
+        dataOut.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         Debug.Log("Requst for FetchPlayerGameInfoOfMagicalCompass...........................................!!!!!!!!!!!!!!!!" + dataOut.GetDump());
         sfs.Send(new ExtensionRequest("FetchPlayerGameInfoOfMagicalCompass", dataOut));
 

@@ -7,8 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Sfs2X;
 using Sfs2X.Core;
-using Sfs2X.Logging;
-using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using UnityEngine.EventSystems;
@@ -131,7 +129,7 @@ public class LoginServerConnection : MonoBehaviour
         ISFSObject sfsObject = new SFSObject();
         sfsObject.PutUtfString("totalAmt", PlayerPrefs.GetString("totalamount") );
         sfsObject.PutUtfString("betAmt", PlayerPrefs.GetString("totalbetamount"));
-        sfsObject.PutUtfString("userid", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "YOUR_ENCRYPTION_KEY"));
+        sfsObject.PutUtfString("userid", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         sfsObject.PutInt("gameTypeId", 1);
         Debug.Log(sfsObject.GetDump());
         sfs.Send(new ExtensionRequest("UserNetworkErrorAmount", sfsObject));
@@ -386,7 +384,7 @@ public class LoginServerConnection : MonoBehaviour
     private void GuestLogin()
     {
         Debug.Log("-- GuestLogin Request");
-        sfs.Send(new LoginRequest(string.Empty, string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.MAIN_LOBBY)));
+        sfs.Send(new LoginRequest(string.Empty, string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.LoginLobbyZone)));
     }
 
     private void SendRegistrationRequest()
@@ -569,7 +567,7 @@ public class LoginServerConnection : MonoBehaviour
     public void TxStatusUpdate()
     {
         ISFSObject sfsObject = new SFSObject();
-        sfsObject.PutUtfString("userid", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "YOUR_ENCRYPTION_KEY"));
+        sfsObject.PutUtfString("userid", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         sfsObject.PutUtfString("msg", "Amt Updated SuccessFully");
         Debug.Log("TxStatusUpdate!!!!!!!!!!!!!!!!!!!!!!!! : " + sfsObject.GetDump());
         sfs.Send(new ExtensionRequest("TxStatusUpdate", sfsObject));
@@ -609,8 +607,8 @@ public class LoginServerConnection : MonoBehaviour
 			{
                 UnregisterSFSSceneCallbacks();
 
-                PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, "YOUR_ENCRYPTION_KEY"));
-                PlayerPrefs.SetString("Player_Password", StringEncryption.Encrypt(UserPass, "YOUR_ENCRYPTION_KEY"));
+                PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, StringEncryption.mDefaultKey));
+                PlayerPrefs.SetString("Player_Password", StringEncryption.Encrypt(UserPass, StringEncryption.mDefaultKey));
 
                 GameModel.GameCommingFromLogin = true;
                 GameModel.InactiveMsg = string.Empty;
@@ -639,8 +637,8 @@ public class LoginServerConnection : MonoBehaviour
         
         if (!ReEnterLoginDetails)
         {
-            Debug.Log("Request for zone change and current zone will be now " + Enum.GetName(typeof(CurrentZone), CurrentZone.MAIN_LOBBY));
-            sfs.Send(new LoginRequest(UserId, string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.MAIN_LOBBY)));
+            Debug.Log("Request for zone change and current zone will be now " + Enum.GetName(typeof(CurrentZone), CurrentZone.LoginLobbyZone));
+            sfs.Send(new LoginRequest(UserId, string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.LoginLobbyZone)));
 
         }
         else
@@ -774,7 +772,7 @@ public class LoginServerConnection : MonoBehaviour
     void ApplicationLogout_Quit()
     {
         ISFSObject sfsObject = new SFSObject();
-        sfsObject.PutUtfString("user_Id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), "YOUR_ENCRYPTION_KEY"));
+        sfsObject.PutUtfString("user_Id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         Debug.Log(sfsObject.GetDump());
         sfs.Send(new ExtensionRequest("LogoutRequest", sfsObject));
     }
@@ -800,7 +798,7 @@ public class LoginServerConnection : MonoBehaviour
                 Debug.Log("appVersion" + appVersion);
                 PlayerPrefs.SetInt("SerialNumber", responseData.GetInt("Sno"));
                 UserId = responseData.GetUtfString("userid");
-                PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, "YOUR_ENCRYPTION_KEY"));
+                PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, StringEncryption.mDefaultKey));
                 ReEnterLoginDetails = false;
                 sfs.Send(new LogoutRequest());
                 break;

@@ -1,5 +1,4 @@
 using Purchase;
-using SimpleJSON;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,13 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Sfs2X;
-using Sfs2X.Util;
 using Sfs2X.Core;
 using Sfs2X.Requests;
-using Sfs2X.Logging;
-using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using MarchingBytes;
 
 public class ServerConnection : MonoBehaviour
 {
@@ -128,7 +124,7 @@ public class ServerConnection : MonoBehaviour
     private void OnLogout(BaseEvent e)
     {
         print("OnLogout ServerConnection");
-        sfs.Send(new LoginRequest(StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey), string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.BasicRoulette)));
+        sfs.Send(new LoginRequest(StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey), string.Empty, Enum.GetName(typeof(CurrentZone), CurrentZone.RulletZone)));
     }
 
     public void UnregisterSFSSceneCallbacks()

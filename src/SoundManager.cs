@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
-using Sfs2X.Core;
 using UnityEngine.EventSystems;
 
 /// <summary>
