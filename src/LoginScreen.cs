@@ -4,7 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The login screen's face: its login button hands the typed id and password to
-/// LoginServerConnection, and OnValidateText shows what the server answered.
+/// LoginServerConnection, its Facebook button the profile FBController signs in, and
+/// OnValidateText shows what went wrong.
 /// </summary>
 public class LoginScreen : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class LoginScreen : MonoBehaviour
 	public InputField InputFieldUserId;
 	public InputField InputFieldPassword;
 	public Button ButtonLogin;
+	public Button ButtonFacebook;
 	public Text TxtValidation;
 
 	public delegate void LoginButtonClicked (string UID, string PASSWORD);
@@ -26,8 +28,22 @@ public class LoginScreen : MonoBehaviour
 		Instance = this;
 	}
 
+	FBController fbController = new FBController ();
+
 	void Start ()
 	{
+		fbController.init ();
+		ButtonFacebook.onClick.AddListener (() =>
+		{
+			fbController.StartFacebookLogin (DicUserData =>
+			{
+				if (OnClickedLoginButtonNew != null)
+				{
+					OnClickedLoginButtonNew (DicUserData);
+				}
+			}, OnValidateText);
+		});
+
 		ButtonLogin.onClick.AddListener (() =>
 		{
 			if (OnClickedLoginButton != null)

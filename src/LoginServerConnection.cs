@@ -499,6 +499,7 @@ public class LoginServerConnection : MonoBehaviour
 
     public void SendCustomRegistrationRequest()
     {
+        if (!sfs.IsConnected) { sfs.Connect(GameModel.ServerIP, GameModel.ServerPort); return; }
         Debug.Log("sdqkasdgquiwrgquirg");
         string email1 = email.text;
         string dob1 = dob.text;
@@ -575,6 +576,7 @@ public class LoginServerConnection : MonoBehaviour
 
     public void ForgetPassword()
     {
+        if (!sfs.IsConnected) { ForgotPass = true; sfs.Connect(GameModel.ServerIP, GameModel.ServerPort); return; }
         ISFSObject sfsObject = new SFSObject();
         sfsObject.PutUtfString("email", ForgetPassEmail.text);
         Debug.Log("ForgetPassword!!!!!!!!!!!!!!!!!!!!!!!! : " + sfsObject.GetDump());
@@ -595,7 +597,10 @@ public class LoginServerConnection : MonoBehaviour
 
             _InvokeSession();
             IsGuestLogin = true;
-            SendRegistrationRequest();
+            if (ForgotPass) ForgetPassword();
+            else if (UserInfo != null) SendRegistrationRequest();
+            else if (UserId != string.Empty) SendLoginRequest();
+            else SendCustomRegistrationRequest();
         }
         else
         {
@@ -609,6 +614,8 @@ public class LoginServerConnection : MonoBehaviour
 
                 PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, StringEncryption.mDefaultKey));
                 PlayerPrefs.SetString("Player_Password", StringEncryption.Encrypt(UserPass, StringEncryption.mDefaultKey));
+                PlayerPrefs.SetString("email", remember.isOn ? LoginEmail.text : string.Empty);
+                PlayerPrefs.SetString("pass", remember.isOn ? LoginPassword.text : string.Empty);
 
                 GameModel.GameCommingFromLogin = true;
                 GameModel.InactiveMsg = string.Empty;
