@@ -38,14 +38,16 @@ public static class Program
         }) { IsBackground = true }.Start();
 
         Engine.LoadScene(scene);
-        Console.WriteLine("scene: " + scene);
         var clock = Stopwatch.StartNew();
-        string shown = scene;
+        int shown = 0;
         while (!Engine.QuitRequested)
         {
+            // A scene shows itself, and takes input, once its objects have started.
+            bool loaded = Engine.Loads != shown;
+            if (loaded) Console.WriteLine("scene: " + Engine.CurrentScene);
+            shown = Engine.Loads;
             Engine.Step();
-            if (Engine.CurrentScene != shown) Console.WriteLine("scene: " + (shown = Engine.CurrentScene));
-            if (DateTime.UtcNow >= Commands.WaitUntil)
+            if (!loaded && DateTime.UtcNow >= Commands.WaitUntil)
             {
                 if (input.TryTake(out string line))
                 {

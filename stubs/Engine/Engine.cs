@@ -20,6 +20,8 @@ namespace UnityEngine
         /// <summary>What Resources.Load finds by path: the prefabs the host made with Asset.</summary>
         public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
         public static string CurrentScene { get; private set; }
+        /// <summary>How many scenes have been loaded: a reload of the same scene counts too.</summary>
+        public static int Loads { get; private set; }
         public static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
@@ -29,6 +31,7 @@ namespace UnityEngine
             foreach (GameObject root in objects.Where(g => g.transform.parent == null && !kept.Contains(g)).ToList())
                 DestroyNow(root);
             CurrentScene = name;
+            Loads++;
             if (Scenes.TryGetValue(name, out Action build)) Build(build);
             else Debug.LogError("Scene '" + name + "' is not registered by the host");
         }

@@ -119,7 +119,14 @@ namespace GameServer
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
-        public void Stop() => listener?.Stop();
+        readonly List<TcpClient> clients = new List<TcpClient>();
+
+        /// <summary>Stops listening and drops every connection.</summary>
+        public void Stop()
+        {
+            listener?.Stop();
+            lock (clients) clients.ForEach(c => c.Dispose());
+        }
 
         void Accept()
         {
@@ -128,6 +135,7 @@ namespace GameServer
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
+                    lock (clients) clients.Add(client);
                     new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
