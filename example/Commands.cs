@@ -13,11 +13,15 @@ public static class Commands
         string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return null;
         string name = words.Length > 1 ? words[1] : "";
-        GameObject target = name == "" ? null : GameObject.Find(name);
+        GameObject target = name == "" ? null : Find(name);
         switch (words[0])
         {
             case "click":
-                if (target == null && words.Length > 1) { Input.PressGuiButton(line.Trim().Substring(6)); return null; }
+                if (target == null && words.Length > 1)
+                {
+                    Input.PressGuiButton(line.Trim().Substring(6));
+                    return "no " + name + ": pressed as a GUI button's label";
+                }
                 return target == null ? "no " + name : Click(target, 0);
             case "rclick":
                 return target == null ? "no " + name : Click(target, 1);
@@ -46,6 +50,14 @@ public static class Commands
         }
     }
 
+    /// <summary>The active object with this name, or path; NAME#N is the Nth of that name.</summary>
+    static GameObject Find(string name)
+    {
+        int hash = name.LastIndexOf('#');
+        if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out int n)) return GameObject.Find(name);
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(n - 1);
+    }
+
     /// <summary>A Button's onClick, a Toggle's flip, or else a mouse press (and release next frame) on the object.</summary>
     static string Click(GameObject target, int mouseButton)
     {
@@ -61,7 +73,7 @@ public static class Commands
         return null;
     }
 
-    /// <summary>The texts under an object that are showing, and the fields' contents, a line each.</summary>
+    /// <summary>The texts under an object that are showing, the fields' contents, the toggles and the named pictures, a line each.</summary>
     static string Show(GameObject target)
     {
         var lines = new List<string>();
@@ -71,6 +83,8 @@ public static class Commands
             Text text = t.GetComponent<Text>();
             InputField field = t.GetComponent<InputField>();
             Toggle toggle = t.GetComponent<Toggle>();
+            Image image = t.GetComponent<Image>();
+            if (image != null && image.enabled && !string.IsNullOrEmpty(image.sprite?.name)) lines.Add(t.name + ": <" + image.sprite.name + ">");
             if (text != null && text.enabled && text.text != "") lines.Add(t.name + ": " + text.text);
             if (field != null) lines.Add(t.name + ": [" + field.text + "]");
             if (toggle != null) lines.Add(t.name + ": " + (toggle.isOn ? "[x]" : "[ ]"));

@@ -1,6 +1,6 @@
 // The host: plays Unity's part. It builds the scenes the game loads, runs the frames in real time
 // and passes on the player's commands from standard input. Settings:
-//   --server HOST:PORT (127.0.0.1:9933)  --facebook ID,FIRST,LAST,EMAIL (the profile sign-in gives)
+//   --server HOST:PORT (127.0.0.1:9933)  --web URL (the web backend, http://127.0.0.1:9934/frontend/)  --facebook ID,FIRST,LAST,EMAIL (the profile sign-in gives)
 //   --prefs FILE (where PlayerPrefs are kept between runs, casino.prefs)  --scene NAME (Login)
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -17,6 +17,7 @@ public static class Program
             {
                 case "--server": server = args[i + 1]; break;
                 case "--prefs": prefs = args[i + 1]; break;
+                case "--web": Scenes.WebBase = args[i + 1]; break;
                 case "--scene": scene = args[i + 1]; break;
                 case "--facebook":
                     string[] f = args[i + 1].Split(',');

@@ -6,15 +6,26 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    /// <summary>Registers a builder under every scene name the game loads.</summary>
+    /// <summary>The web backend's address, RestClient's base address.</summary>
+    public static string WebBase = "http://127.0.0.1:9934/frontend/";
+
+    /// <summary>Registers a builder under every scene name the game loads, and the prefabs Resources finds.</summary>
     public static void Register()
     {
         Engine.Scenes["Login"] = Login;
         Engine.Scenes["Loading"] = Loading;
-        Engine.Scenes["GameSelection"] = () => { };
+        Engine.Scenes["GameSelection"] = GameSelection;
         Engine.Scenes["MobileGamePlay"] = () => { };
         Engine.Scenes["Crown&AnchorGamePlay"] = () => { };
         Engine.Scenes["MagicCompassGamePlay"] = () => { };
+        Engine.Assets["2-Prefabs/InAppItem/In-app-Item"] = Engine.Asset(() =>
+        {
+            Button button = Press("In-app-Item", null);
+            InAppItem item = button.gameObject.AddComponent<InAppItem>();
+            item.TextChips = Label("Chips", button.gameObject);
+            item.TextMoney = Label("Money", button.gameObject);
+            return button.gameObject;
+        });
     }
 
     // ---- building blocks -----------------------------------------------------------------
@@ -62,6 +73,17 @@ public static class Scenes
         SoundManager sounds = Node("SoundManager", null, typeof(AudioSource)).AddComponent<SoundManager>();
         sounds.SoundClip = Enumerable.Range(0, 11).Select(i => new AudioClip { name = "Sound" + i }).ToArray();
         Node("InternetAvailability", null, typeof(InternetAvailability));
+        Node("RestClient", null, typeof(RestClient)).GetComponent<RestClient>().BaseUrl = WebBase;
+        InAppPurchaser purchaser = Node("InAppPurchaser").AddComponent<InAppPurchaser>();
+        purchaser.LoadingView = Label("PurchaseLoading", purchaser.gameObject, "Please wait...").gameObject;
+    }
+
+    /// <summary>A popup, hidden until a button opens it, with the Button that opens it.</summary>
+    static T Popup<T>(string name, GameObject parent, string opener = null) where T : MonoBehaviour
+    {
+        GameObject popup = Panel(name, parent, false);
+        if (opener != null) Press(opener, parent, () => popup.SetActive(true));
+        return popup.AddComponent<T>();
     }
 
     // ---- scenes --------------------------------------------------------------------------
@@ -110,6 +132,89 @@ public static class Scenes
         Label("UpgradeText", login.UpgradeMsg, "A new version is out. Upgrade now?");
         Press("UpgradeYes", login.UpgradeMsg, login.OnClickAppUpgradeYesBtn);
         Press("UpgradeNo", login.UpgradeMsg, login.OnClickAppUpgradeNoBtn);
+    }
+
+    static void GameSelection()
+    {
+        GameSelection lobby = Node("GameSelection").AddComponent<GameSelection>();
+        GameObject canvas = Node("Lobby");
+        Button roulette = Press("Roulette", canvas, lobby.OnClickRoulette);
+        AnimatedButton animated = roulette.gameObject.AddComponent<AnimatedButton>();
+        animated.ButtonTitle = roulette;
+        animated.ImageWheel = Node("RouletteWheel", roulette.gameObject).AddComponent<Image>();
+        Press("CrownAndAnchor", canvas, lobby.OnClickCrownAndAnchor);
+        Press("MagicalCompass", canvas, lobby.OnClickMagicalCompass);
+        Press("BuyChips", canvas, lobby.OnClickBuyChips);
+
+        BuyChips shop = Popup<BuyChips>("BuyChipsPopup", canvas);
+        lobby.BuyChipsPopupObj = shop.gameObject;
+        shop.ButtonClose = Press("ShopClose", shop.gameObject);
+        shop.TextLoading = Label("ShopLoading", shop.gameObject, "Loading...");
+        shop.ScrollContentView = Node("ShopItems", shop.gameObject);
+
+        lobby.InfoPopupObj = Popup<InfoPopup>("InfoPopup", canvas);
+        lobby.InfoPopupObj.TextTitle = Label("InfoTitle", lobby.InfoPopupObj.gameObject);
+        lobby.InfoPopupObj.TextMessage = Label("InfoMessage", lobby.InfoPopupObj.gameObject);
+        lobby.InfoPopupObj.btnOk = Press("InfoOk", lobby.InfoPopupObj.gameObject);
+        lobby.InfoPopupObj.btnClose = Press("InfoClose", lobby.InfoPopupObj.gameObject);
+
+        ClaimReferralPopup claim = Popup<ClaimReferralPopup>("ClaimReferralPopup", canvas);
+        lobby.ClaimReferralPopupObj = claim.gameObject;
+        claim.InputFieldCode = Field("ReferralCode", claim.gameObject);
+        claim.ButtonOk = Press("ClaimOk", claim.gameObject);
+        claim.ButtonClose = Press("ClaimClose", claim.gameObject);
+        claim.TxtError = Label("ClaimError", claim.gameObject, "Invalid referral code");
+        claim.TxtSuccess = Label("ClaimSuccess", claim.gameObject, "Referral code claimed!");
+        claim.LoadingView = Label("ClaimLoading", claim.gameObject, "Please wait...").gameObject;
+
+        FreeChipsPopup free = Popup<FreeChipsPopup>("FreeChipsPopup", canvas, "FreeChips");
+        free.gameObject.AddComponent<NativeShare>();
+        free.ButtonClose = Press("FreeChipsClose", free.gameObject);
+        free.TextReferralCode = Label("ReferralCodeText", free.gameObject);
+        Press("Share", free.gameObject, free.SharedButtonClicked);
+        Press("ClaimReferral", free.gameObject, free.ClaimReferralButtonClicked);
+
+        SelectProfilePicPopup pictures = Popup<SelectProfilePicPopup>("SelectProfilePicPopup", canvas);
+        lobby.ProfilePicPopup = pictures;
+        lobby.ImageProfilePic = Press("ProfilePic", canvas, () => pictures.gameObject.SetActive(true)).image;
+        pictures.ButtonClose = Press("PicClose", pictures.gameObject);
+        pictures.ArrImages = new Image[4];
+        pictures.ArrImages_Line = new Image[4];
+        for (int i = 0; i < 4; i++)
+        {
+            int index = i;
+            Button picture = Press("Pic" + i, pictures.gameObject, () => pictures.ProfileItemClicked(index));
+            picture.image.sprite.name = "Avatar" + i;
+            pictures.ArrImages[i] = picture.image;
+            pictures.ArrImages_Line[i] = Node("PicLine" + i, picture.gameObject).AddComponent<Image>();
+        }
+
+        SettingsPopup settings = Popup<SettingsPopup>("SettingsPopup", canvas);
+        Press("Settings", canvas, () => settings.gameObject.SetActive(true)).gameObject.AddComponent<ButtonSettings>();
+        AboutusPopup about = Popup<AboutusPopup>("AboutusPopup", canvas);
+        about.ButtonClose = Press("AboutClose", about.gameObject);
+        SupportPopup support = Popup<SupportPopup>("SupportPopup", canvas);
+        support.ButtonClose = Press("SupportClose", support.gameObject);
+        settings.ButtonClose = Press("SettingsClose", settings.gameObject);
+        settings.ButtonAboutus = Press("Aboutus", settings.gameObject, () => about.gameObject.SetActive(true));
+        settings.ButtonTermCondition = Press("Terms", settings.gameObject);
+        settings.ButtonSupport = Press("Support", settings.gameObject, () => support.gameObject.SetActive(true));
+        settings.ButtonRateus = Press("RateUs", settings.gameObject);
+        settings.ButtonSounds = Press("Sounds", settings.gameObject);
+        settings.ButtonVibrate = Press("Vibrate", settings.gameObject);
+        settings.TextPlayerID = Label("PlayerId", settings.gameObject);
+
+        BonusPopup bonus = Popup<BonusPopup>("BonusPopup", canvas);
+        bonus.ButtonOk = Press("BonusOk", bonus.gameObject);
+        ButtonBonus star = Press("Bonus", canvas, () => bonus.gameObject.SetActive(true)).gameObject.AddComponent<ButtonBonus>();
+        star.ImageStar = Node("Star", star.gameObject).AddComponent<Image>();
+        CommingSoon soon = Popup<CommingSoon>("CommingSoon", canvas);
+        soon.ButtonOk = Press("ComingSoonOk", soon.gameObject);
+        ButtonVip vip = Press("Vip", canvas, () => soon.gameObject.SetActive(true)).gameObject.AddComponent<ButtonVip>();
+        vip.ImageCrown = Node("Crown", vip.gameObject).AddComponent<Image>();
+        LogoutConfirm logout = Popup<LogoutConfirm>("LogoutConfirm", canvas, "Logout");
+        logout.btnCancel = Press("LogoutCancel", logout.gameObject);
+        logout.btnOk = Press("LogoutOk", logout.gameObject);
     }
 
     static void Loading()

@@ -805,6 +805,7 @@ public class LoginServerConnection : MonoBehaviour
                 Debug.Log("appVersion" + appVersion);
                 PlayerPrefs.SetInt("SerialNumber", responseData.GetInt("Sno"));
                 UserId = responseData.GetUtfString("userid");
+                PlayerPrefs.SetString(GameModel.KEY_userid, UserId);
                 PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, StringEncryption.mDefaultKey));
                 ReEnterLoginDetails = false;
                 sfs.Send(new LogoutRequest());

@@ -9,7 +9,7 @@ public class RestClient : MonoBehaviour
     public delegate void OnApiFailure(string message);
     public static RestClient mRestClient;
 
-    private string BaseUrl = "https://game-backend.example/frontend/";
+    public string BaseUrl = "https://game-backend.example/frontend/";
     private string UrlBuyPlan = "index.php/welcome/buy_plan";
 
     private string UrlClaimReferral = "referral_Add/";

@@ -7,12 +7,7 @@ public class LoginTests : Online
     [Fact]
     public void SigningInLoadsTheGamesAndTheBalanceThenTheLobby()
     {
-        server.AddPlayer("GW00300042", "secret", 7500);
-        Open("Login");
-        SignIn("GW00300042", "secret");
-
-        Assert.True(Until(() => InScene("Loading")));
-        Assert.True(Until(() => InScene("GameSelection")));
+        ToLobby(7500);
         Assert.Equal(7500, GameModel.mTotalCoin);
         Assert.Equal(new[] { "roulette", "CrownAndAnchor", "MagicalCompass" }, GameModel.GameList.Keys);
         Assert.Equal("GW00300042", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
@@ -141,16 +136,12 @@ public class LoginTests : Online
         SignIn("GW00300042", "secret");
         Assert.True(Until(() => GameObject.Find("UpgradeMsg") != null));
 
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try
+        string printed = Printed(() =>
         {
             Do(answer);
             Assert.True(Until(() => Engine.QuitRequested), "the logout is answered and the game ends");
-        }
-        finally { Console.SetOut(console); }
-        Assert.StartsWith(opened, output.ToString());
+        });
+        Assert.StartsWith(opened, printed);
         Assert.True(InScene("Login"));
     }
 }

@@ -9,6 +9,7 @@ public abstract class Online : Play, IDisposable
     protected Online()
     {
         Program.Settings("127.0.0.1", server.Start(0));
+        Scenes.WebBase = "http://127.0.0.1:" + server.StartWeb(0) + "/frontend/";
         Scenes.Register();
     }
 
@@ -20,8 +21,12 @@ public abstract class Online : Play, IDisposable
         Frames(1);
     }
 
-    /// <summary>A player's command, as the host takes it.</summary>
-    protected static string Do(string command) => Commands.Run(command);
+    /// <summary>A player's command, as the host takes it: after a frame.</summary>
+    protected static string Do(string command)
+    {
+        Engine.Step();
+        return Commands.Run(command);
+    }
 
     /// <summary>
     /// Runs frames until the game gets there, letting replies arrive; false when it does not within
@@ -43,6 +48,27 @@ public abstract class Online : Play, IDisposable
     }
 
     protected static bool InScene(string name) => Engine.CurrentScene == name;
+
+    /// <summary>Signs a new player in from the login screen and waits for the lobby.</summary>
+    protected GameServer.Player ToLobby(long credits = 5000)
+    {
+        GameServer.Player player = server.AddPlayer("GW00300042", "secret", credits);
+        Open("Login");
+        SignIn(player.Id, player.Password);
+        if (!Until(() => InScene("GameSelection"))) throw new Xunit.Sdk.XunitException("the lobby was not reached");
+        return player;
+    }
+
+    /// <summary>What the game prints on standard output while it does something.</summary>
+    protected static string Printed(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
 
     /// <summary>Types an id and password and presses login.</summary>
     protected static void SignIn(string id, string password)

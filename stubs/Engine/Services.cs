@@ -22,6 +22,11 @@ namespace UnityEngine
 
     public class UnityException : Exception { }
 
+    public static class JsonUtility
+    {
+        public static T FromJson<T>(string json) => System.Text.Json.JsonSerializer.Deserialize<T>(json, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
+    }
+
     /// <summary>Kept in memory; Save writes them to FilePath when the host has set one.</summary>
     public static class PlayerPrefs
     {

@@ -1,5 +1,5 @@
 // The stand-in game server's command line:
-//   --port N (9933)  --seed N  --version V (the app version it reports, "1.0")
+//   --port N (9933)  --web-port N (9934, the web backend)  --seed N  --version V (the app version it reports, "1.0")
 //   --player ID:PASSWORD[:CREDITS[:CROWN_STAKES[:COMPASS_STAKES]]]  (repeatable)
 namespace GameServer
 {
@@ -7,7 +7,7 @@ namespace GameServer
     {
         public static void Main(string[] args)
         {
-            int port = 9933;
+            int port = 9933, webPort = 9934;
             int? seed = null;
             var specs = new List<string>();
             string version = "1.0";
@@ -15,6 +15,7 @@ namespace GameServer
                 switch (args[i])
                 {
                     case "--port": port = int.Parse(args[i + 1]); break;
+                    case "--web-port": webPort = int.Parse(args[i + 1]); break;
                     case "--seed": seed = int.Parse(args[i + 1]); break;
                     case "--version": version = args[i + 1]; break;
                     case "--player": specs.Add(args[i + 1]); break;
@@ -22,6 +23,7 @@ namespace GameServer
                 }
             var server = new Server(seed) { AppVersion = version };
             foreach (string spec in specs) server.AddPlayer(spec);
+            Console.WriteLine("Web backend on http://127.0.0.1:" + server.StartWeb(webPort) + "/frontend/");
             Console.WriteLine("Game server on 127.0.0.1:" + server.Start(port));
             Thread.Sleep(Timeout.Infinite);
         }

@@ -22,7 +22,7 @@ namespace GameServer
         public int CrownWin, CompassWin;
     }
 
-    public class Server
+    public partial class Server
     {
         public const int Roulette = 1, CrownAndAnchor = 2, MagicalCompass = 3;
         public const string LoginOk = "User Login Successfully.", WrongPassword = "Invalid Username or password.Please try again!!", NoSuchUser = "User not exists!!";
@@ -125,6 +125,7 @@ namespace GameServer
         public void Stop()
         {
             listener?.Stop();
+            web?.Close();
             lock (clients) clients.ForEach(c => c.Dispose());
         }
 
