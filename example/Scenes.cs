@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>The web backend's address, RestClient's base address.</summary>
     public static string WebBase = "http://127.0.0.1:9934/frontend/";
@@ -15,7 +15,7 @@ public static class Scenes
         Engine.Scenes["Login"] = Login;
         Engine.Scenes["Loading"] = Loading;
         Engine.Scenes["GameSelection"] = GameSelection;
-        Engine.Scenes["MobileGamePlay"] = () => { };
+        Engine.Scenes["MobileGamePlay"] = Roulette;
         Engine.Scenes["Crown&AnchorGamePlay"] = () => { };
         Engine.Scenes["MagicCompassGamePlay"] = () => { };
         Engine.Assets["2-Prefabs/InAppItem/In-app-Item"] = Engine.Asset(() =>
@@ -71,6 +71,7 @@ public static class Scenes
         if (GameModel.mGameModel != null) return;
         Node("GameModel", null, typeof(GameModel));
         SoundManager sounds = Node("SoundManager", null, typeof(AudioSource)).AddComponent<SoundManager>();
+        sounds.tag = "SoundHandler";
         sounds.SoundClip = Enumerable.Range(0, 11).Select(i => new AudioClip { name = "Sound" + i }).ToArray();
         Node("InternetAvailability", null, typeof(InternetAvailability));
         Node("RestClient", null, typeof(RestClient)).GetComponent<RestClient>().BaseUrl = WebBase;

@@ -8,6 +8,7 @@ public abstract class Online : Play, IDisposable
 
     protected Online()
     {
+        server.Clock = () => Time.time;
         Program.Settings("127.0.0.1", server.Start(0));
         Scenes.WebBase = "http://127.0.0.1:" + server.StartWeb(0) + "/frontend/";
         Scenes.Register();

@@ -117,7 +117,8 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects.ToList())
             {
                 if (!go.activeInHierarchy) continue;
-                if (name.Contains('/') ? go.Path().EndsWith(name.TrimStart('/')) && (!name.StartsWith("/") || go.Path() == name.TrimStart('/')) : go.name == name)
+                string path = go.Path();
+                if (name.StartsWith("/") ? path == name.Substring(1) : name.Contains('/') ? path == name || path.EndsWith("/" + name) : go.name == name)
                     return go;
             }
             return null;

@@ -16,7 +16,11 @@ namespace GameServer
         /// <summary>Roulette: the 156 stakes and the 37 per-number winnings the client last sent.</summary>
         public string RouletteBets = "";
         public int[] RouletteWinnings = new int[37];
-        public int RouletteTotalBet, RouletteWin;
+        public int RouletteTotalBet;
+        /// <summary>The round the roulette stakes were sent in, or -1.</summary>
+        public long RouletteRound = -1;
+        /// <summary>The live bets heard this round: command, numbers and coins.</summary>
+        public readonly List<(string command, int[] numbers, int coins)> LiveBets = new List<(string, int[], int)>();
         /// <summary>Crown and Anchor's six face stakes, Magical Compass's ten.</summary>
         public int[] CrownBets = new int[6], CompassBets = new int[10];
         public int CrownWin, CompassWin;
@@ -44,8 +48,11 @@ namespace GameServer
 
         // ---- the round clock -------------------------------------------------------------
 
+        /// <summary>What the clock runs on: real seconds since the start, unless a test gives it the game's time.</summary>
+        public Func<double> Clock;
+
         /// <summary>Seconds since the clock began; every game's round is the same 60 seconds of it.</summary>
-        public double Elapsed { get { lock (state) return (DateTime.UtcNow - started).TotalSeconds + shift; } }
+        public double Elapsed { get { lock (state) return (Clock?.Invoke() ?? (DateTime.UtcNow - started).TotalSeconds) + shift; } }
         public int ServerTime => (int)(Elapsed % 60);
         /// <summary>Moves the clock on (tests use it so that none waits out a round).</summary>
         public void Advance(double seconds) { lock (state) shift += seconds; }
@@ -209,10 +216,12 @@ namespace GameServer
                     break;
                 case "PlayerGameInfo":
                     if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
+                    int won = p.RouletteRound < 0 || p.RouletteRound > Decided ? 0 : p.RouletteWinnings[int.Parse(Result(Roulette, p.RouletteRound))];
+                    if (p.RouletteRound >= 0 && p.RouletteRound <= Decided && won == 0) ClearRoulette(p);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(Roulette)));
                     a.PutLong("credits", p.Credits);
                     a.PutInt("totalbetAmt", p.RouletteTotalBet);
-                    a.PutInt("winAmt", p.RouletteWin);
+                    a.PutInt("winAmt", won);
                     a.PutIntArray("betsArray", p.RouletteWinnings);
                     a.PutUtfString("session_id", SessionId(Roulette, Round));
                     a.PutUtfString("bets", p.RouletteBets);
@@ -297,6 +306,7 @@ namespace GameServer
                         p.RouletteBets = q.GetUtfString("allBets");
                         p.RouletteWinnings = (q.GetUtfString("bets") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
                         p.RouletteTotalBet = q.GetInt("totalbets");
+                        p.RouletteRound = Round;
                     }
                     else if (all.Length == 6) p.CrownBets = all.Select(int.Parse).ToArray();
                     a.PutUtfString("updationMessage", "Credits updated");
@@ -310,8 +320,8 @@ namespace GameServer
                     break;
                 case "UpdateUserCredits":
                     if (p == null) return Refuse(a, "updationMessage", "User not exists!!");
-                    if (long.TryParse(q.GetUtfString("final_bal"), out long balance)) p.Credits = balance;
-                    if (game == Roulette) { p.RouletteBets = ""; p.RouletteWinnings = new int[37]; p.RouletteTotalBet = p.RouletteWin = 0; }
+                    p.Credits += q.GetInt("winAmt");
+                    if (game == Roulette) ClearRoulette(p);
                     a.PutUtfString("updationMessage", "Credits updated with " + q.GetInt("winAmt"));
                     break;
                 case "UpdateWinnerAmtAfterTake":
@@ -321,12 +331,25 @@ namespace GameServer
                     a.PutInt("liveUpdateAmt", 0);
                     break;
                 case "LiveBetsHandler":
+                    if (p == null) return Refuse(a, "result", "false");
+                    string command = q.GetUtfString("COMMAND_KEY");
+                    if (command == "COMMAND_QUIT") p.LiveBets.Clear();
+                    else p.LiveBets.Add((command, q.GetIntArray("betno") ?? new[] { q.GetInt("betno") }, q.GetInt("coins")));
                     a.PutUtfString("result", "true");
                     break;
                 default:
                     return null;
             }
             return a;
+        }
+
+        static void ClearRoulette(Player p)
+        {
+            p.RouletteBets = "";
+            p.RouletteWinnings = new int[37];
+            p.RouletteTotalBet = 0;
+            p.RouletteRound = -1;
+            p.LiveBets.Clear();
         }
 
         static ISFSObject Refuse(ISFSObject a, string key, string message)
