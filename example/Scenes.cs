@@ -16,8 +16,8 @@ public static partial class Scenes
         Engine.Scenes["Loading"] = Loading;
         Engine.Scenes["GameSelection"] = GameSelection;
         Engine.Scenes["MobileGamePlay"] = Roulette;
-        Engine.Scenes["Crown&AnchorGamePlay"] = () => { };
-        Engine.Scenes["MagicCompassGamePlay"] = () => { };
+        Engine.Scenes["Crown&AnchorGamePlay"] = CrownAndAnchor;
+        Engine.Scenes["MagicCompassGamePlay"] = MagicalCompass;
         Engine.Assets["2-Prefabs/InAppItem/In-app-Item"] = Engine.Asset(() =>
         {
             Button button = Press("In-app-Item", null);

@@ -155,7 +155,7 @@ public class ServerConnection : MonoBehaviour
         obj.PutInt("totalBetAmt", PlayerPrefs.GetInt("TotalBet"));
         obj.PutInt("gameTypeId", 1);
         obj.PutUtfString("initial_bal", GameModel.GameBalance.ToString());
-        obj.PutUtfString("after_bet_bal", Score.instance.ScoreText.text);
+        obj.PutUtfString("after_bet_bal", GameObject.FindGameObjectWithTag("ScoreText").GetComponent<Text>().text);
         obj.PutUtfString("session_id", PlayerPrefs.GetString("CurrentSesssionId"));
         Debug.Log("userId!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!" + StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
         obj.PutUtfString("user_id", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));
@@ -216,7 +216,7 @@ public class ServerConnection : MonoBehaviour
         obj.PutInt("winAmt", WinningAmt);
         obj.PutUtfString("session_id", WinningSessionId);
         obj.PutInt("gameTypeId", gameTypeId);
-        obj.PutUtfString("final_bal", Score.instance.ScoreText.text);
+        obj.PutUtfString("final_bal", GameObject.FindGameObjectWithTag("ScoreText").GetComponent<Text>().text);
         Debug.Log("Request for UpdateUserCredits" + obj.GetDump());
         Invoke("UpdateUserCreditsrequestTmeOut", MaxRequestTime);
         sfs.Send(new ExtensionRequest("UpdateUserCredits", obj));
@@ -491,9 +491,11 @@ public class ServerConnection : MonoBehaviour
         Debug.Log("request for CheckAndUpdateUserCreditsValidity" + obj.GetDump());
         Debug.Log("Timer send " + Time.fixedTime);
         Invoke("UpdateUserDetailsOnServerTmeOut", MaxRequestTime);
-        StartCoroutine(FunRouletteGameScript.fun.ResponseWait());
+        if (GameModel.mSelectedGame == SelectedGame.roulette)
+            StartCoroutine(FunRouletteGameScript.fun.ResponseWait());
         sfs.Send(new ExtensionRequest("CheckAndUpdateUserCreditsValidity", obj));
-        FunRouletteGameScript.fun.Gameplaymessage("Bet");
+        if (GameModel.mSelectedGame == SelectedGame.roulette)
+            FunRouletteGameScript.fun.Gameplaymessage("Bet");
         
     }
     void GetLastTenNumbersTmeOut()
