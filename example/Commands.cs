@@ -86,7 +86,7 @@ public static class Commands
             Image image = t.GetComponent<Image>();
             if (image != null && image.enabled && !string.IsNullOrEmpty(image.sprite?.name)) lines.Add(t.name + ": <" + image.sprite.name + ">");
             if (text != null && text.enabled && text.text != "") lines.Add(t.name + ": " + text.text);
-            if (field != null) lines.Add(t.name + ": [" + field.text + "]");
+            if (field != null) { lines.Add(t.name + ": [" + field.text + "]"); return; }
             Animation animation = t.GetComponent<Animation>();
             if (animation?.playing != null) lines.Add(t.name + ": animation " + animation.playing + (animation.isPlaying ? " (playing)" : ""));
             if (toggle != null) lines.Add(t.name + ": " + (toggle.isOn ? "[x]" : "[ ]"));

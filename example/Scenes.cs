@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.Scenes["MobileGamePlay"] = Roulette;
         Engine.Scenes["Crown&AnchorGamePlay"] = CrownAndAnchor;
         Engine.Scenes["MagicCompassGamePlay"] = MagicalCompass;
+        Engine.Scenes["Landing"] = Landing;
         Engine.Assets["2-Prefabs/InAppItem/In-app-Item"] = Engine.Asset(() =>
         {
             Button button = Press("In-app-Item", null);
@@ -51,7 +52,13 @@ public static partial class Scenes
         return label;
     }
 
-    public static InputField Field(string name, GameObject parent) => Node(name, parent).AddComponent<InputField>();
+    /// <summary>An input field whose typed text shows in its label, its first child.</summary>
+    public static InputField Field(string name, GameObject parent)
+    {
+        InputField field = Node(name, parent).AddComponent<InputField>();
+        field.textComponent = Label(name + "Text", field.gameObject);
+        return field;
+    }
     public static Toggle Check(string name, GameObject parent) => Node(name, parent).AddComponent<Toggle>();
 
     /// <summary>A button with its image and its label as first child; a scene's own wiring goes in onClick.</summary>
@@ -216,6 +223,51 @@ public static partial class Scenes
         LogoutConfirm logout = Popup<LogoutConfirm>("LogoutConfirm", canvas, "Logout");
         logout.btnCancel = Press("LogoutCancel", logout.gameObject);
         logout.btnOk = Press("LogoutOk", logout.gameObject);
+    }
+
+    static void Landing()
+    {
+        Kept();
+        GameObject canvas = Node("Landing");
+        LandingConnection landing = Node("LandingConnection", canvas).AddComponent<LandingConnection>();
+        (landing.ServerIP, landing.ServerPort, landing.ZoneName) = (GameModel.ServerIP, GameModel.ServerPort, nameof(CurrentZone.RulletZone));
+        GameObject details = Node("Details", canvas);
+        landing.userName = Label("UserName", details);
+        landing.agentId = Label("AgentId", details);
+        landing.managerId = Label("ManagerId", details);
+        landing.dob = Label("Dob", details);
+        landing.country = Label("Country", details);
+        landing.state = Label("State", details);
+        landing.city = Label("City", details);
+        landing.email = Label("Email", details);
+        landing.address = Label("Address", details);
+        landing.pinCode = Label("PinCode", details);
+        landing.phone = Label("Phone", details);
+        foreach (var (name, request) in new (string, UnityEngine.Events.UnityAction)[] { ("WinningNoRoulete", landing.WinningNoRoulete), ("GetTime", landing.GetTime),
+            ("GetLastTenNumbers", landing.GetLastTenNumbers), ("UpdateSessionId", landing.UpdateSessionId), ("CheckSessionId", landing.CheckSessionId),
+            ("WinnerSessionId", landing.WinnerSessionId), ("UserDetails", landing.UserDetails), ("PlayerInformation", landing.PlayerInformation),
+            ("GetNewId", landing.GetNewId), ("UserRegistration", landing.UserRegistration) })
+            Press(name, canvas, request);
+
+        GameObject form = Node("RegistrationForm", canvas);
+        RegistrationScript register = form.AddComponent<RegistrationScript>();
+        Text Entry(string name) => Field(name, form).textComponent;
+        register.nameValueRegister = Entry("FormName");
+        register.emailRegister = Entry("FormEmail");
+        register.agent_IdRegister = Entry("FormAgentId");
+        register.manager_IdRegister = Entry("FormManagerId");
+        register.tpinRegister = Entry("FormTpin");
+        register.dobRegister = Entry("FormDob");
+        register.passwordRegister = Entry("FormPassword");
+        register.countryRegister = Entry("FormCountry");
+        register.stateRegister = Entry("FormState");
+        register.cityRegister = Entry("FormCity");
+        register.addressRegister = Entry("FormAddress");
+        register.pincodeRegister = Entry("FormPinCode");
+        register.phoneRegister = Entry("FormPhone");
+        Press("Register", form, register.OnClickRegistration);
+
+        Node("GameLandingLoading", canvas, typeof(GameLandingLoading), typeof(LoadingScreen));
     }
 
     static void Loading()

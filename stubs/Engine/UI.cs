@@ -93,9 +93,16 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>What is typed also shows in its textComponent, as the field's label does.</summary>
     public class InputField : Selectable
     {
-        public string text = "";
+        string typed = "";
+        public Text textComponent;
+        public string text
+        {
+            get => typed;
+            set { typed = value ?? ""; if (textComponent != null) textComponent.text = typed; }
+        }
     }
 
     public class ScrollRect : MonoBehaviour

@@ -194,9 +194,13 @@ namespace GameServer
 
         // ---- the extension commands ------------------------------------------------------
 
+        /// <summary>Every extension command heard, in order (for tests).</summary>
+        public readonly System.Collections.Concurrent.ConcurrentQueue<(string cmd, ISFSObject request)> Heard = new System.Collections.Concurrent.ConcurrentQueue<(string, ISFSObject)>();
+
         /// <summary>The reply to one command, or null for the commands no client handler reads.</summary>
         public ISFSObject Answer(string cmd, ISFSObject q)
         {
+            Heard.Enqueue((cmd, q));
             var a = new SFSObject();
             Player p = Find(q.GetUtfString("user_id") ?? q.GetUtfString("userid") ?? q.GetUtfString("user_Id"));
             int game = q.ContainsKey("gameTypeId") ? q.GetInt("gameTypeId") : Roulette;

@@ -91,9 +91,10 @@ namespace Sfs2X
             queue.Enqueue(new SFSEvent(type, args));
         }
 
-        /// <summary>Sends a request; before a connection, or after it is gone, it reaches nothing.</summary>
+        /// <summary>Sends a request; before a connection, or after it is gone, it reaches nothing. A login while logged in is refused.</summary>
         public void Send(IRequest request)
         {
+            if (request is LoginRequest && CurrentZone != null) throw new InvalidOperationException("You are already logged in. Logout first");
             if (!connected) return;
             try { lock (writeLock) Wire.Write(stream, request.Message); }
             catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
