@@ -6,7 +6,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3], releaseNext = new bool[3];
         static GameObject entered, pressed;
         internal static string pressedLabel;
@@ -18,12 +18,11 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetKeyUp(string name) => GetKeyUp(name == "enter" ? KeyCode.KeypadEnter : Enum.Parse<KeyCode>(name, true));
-        public static bool GetKey(KeyCode key) => held.Contains(key) || down.Contains(key);
+        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetMouseButtonDown(int button) => mouseDown[button];
 
         /// <summary>A key goes down this frame and up the next.</summary>
         public static void Tap(KeyCode key) => down.Add(key);
-        public static void Hold(KeyCode key, bool isHeld) { if (isHeld) held.Add(key); else held.Remove(key); }
 
         /// <summary>Puts the pointer on an object and presses a mouse button this frame; it is released the next.</summary>
         public static void Press(GameObject target, int button)
@@ -78,7 +77,6 @@ namespace UnityEngine
             EndFrame();
             EndFrame();
             EndFrame();
-            held.Clear();
             pointer = entered = pressed = null;
         }
     }

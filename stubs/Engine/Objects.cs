@@ -242,13 +242,10 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) => coroutines.RemoveAll(c => c.stack.Contains(routine));
         public void StopCoroutine(Coroutine routine) => coroutines.Remove(routine);
         public void StopCoroutine(string methodName) => coroutines.RemoveAll(c => c.method == methodName);
-        public void StopAllCoroutines() => coroutines.Clear();
 
         public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
-        public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

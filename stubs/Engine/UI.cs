@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
     {
@@ -17,17 +16,8 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (UnityAction call in listeners.ToList()) call(); }
         internal override UnityEventBase Copy() => new UnityEvent { listeners = listeners.ToList() };
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToList()) call(arg0); }
-        internal override UnityEventBase Copy() => new UnityEvent<T0> { listeners = listeners.ToList() };
     }
 }
 
@@ -84,13 +74,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        bool on;
-        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
-        public bool isOn
-        {
-            get => on;
-            set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
-        }
+        public bool isOn;
     }
 
     /// <summary>What is typed also shows in its textComponent, as the field's label does.</summary>

@@ -7,20 +7,18 @@ namespace Facebook.Unity
     public delegate void FacebookDelegate<T>(T result);
     public enum HttpMethod { GET, POST }
 
-    public interface ILoginResult { string Error { get; } bool Cancelled { get; } }
+    public interface ILoginResult { }
     public interface IGraphResult { string Error { get; } IDictionary<string, object> ResultDictionary { get; } }
 
     class Result : ILoginResult, IGraphResult
     {
         public string Error { get; set; }
-        public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
     }
 
     public class AccessToken
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
-        public string UserId { get; internal set; }
     }
 
     public static class FB
@@ -41,8 +39,8 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
-            AccessToken.CurrentAccessToken = Profile == null ? null : new AccessToken { UserId = Profile.GetValueOrDefault<string>("id") };
-            callback(new Result { Cancelled = Profile == null });
+            AccessToken.CurrentAccessToken = Profile == null ? null : new AccessToken();
+            callback(new Result());
         }
 
         /// <summary>Only "/me" is answered, with the profile's fields.</summary>

@@ -21,7 +21,6 @@ namespace Sfs2X.Entities.Data
         string[] GetUtfStringArray(string key);
         ISFSObject GetSFSObject(string key);
         bool ContainsKey(string key);
-        string[] GetKeys();
         string GetDump();
         byte[] ToBinary();
     }
@@ -32,8 +31,6 @@ namespace Sfs2X.Entities.Data
         enum Kind : byte { Bool = 1, Int, Long, UtfString, IntArray, UtfStringArray, Object }
 
         readonly Dictionary<string, (Kind kind, object value)> data = new Dictionary<string, (Kind, object)>();
-
-        public static SFSObject NewInstance() => new SFSObject();
 
         public void PutUtfString(string key, string value) => data[key] = (Kind.UtfString, value ?? "");
         public void PutInt(string key, int value) => data[key] = (Kind.Int, value);
@@ -52,7 +49,6 @@ namespace Sfs2X.Entities.Data
         public string[] GetUtfStringArray(string key) => Get<string[]>(key, Kind.UtfStringArray);
         public ISFSObject GetSFSObject(string key) => Get<ISFSObject>(key, Kind.Object);
         public bool ContainsKey(string key) => data.ContainsKey(key);
-        public string[] GetKeys() => data.Keys.ToArray();
 
         public string GetDump()
         {
