@@ -23,7 +23,6 @@ namespace GameServer
         public readonly List<(string command, int[] numbers, int coins)> LiveBets = new List<(string, int[], int)>();
         /// <summary>Crown and Anchor's six face stakes, Magical Compass's ten.</summary>
         public int[] CrownBets = new int[6], CompassBets = new int[10];
-        public int CrownWin, CompassWin;
     }
 
     public partial class Server
@@ -282,7 +281,7 @@ namespace GameServer
                 case "PlayerGameInfoOfCrownAnchor":
                     if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
                     a.PutUtfString("bets", string.Concat(p.CrownBets.Select(b => b + ",")));
-                    a.PutInt("winnerAmount", p.CrownWin);
+                    a.PutInt("winnerAmount", 0);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(CrownAndAnchor)));
                     a.PutInt("credits", (int)p.Credits);
                     a.PutInt("totalbet", p.CrownBets.Sum());
@@ -295,7 +294,7 @@ namespace GameServer
                 case "FetchPlayerGameInfoOfMagicalCompass":
                     if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
                     a.PutUtfString("bets", string.Concat(p.CompassBets.Select(b => b + ",")));
-                    a.PutInt("winAmt", p.CompassWin);
+                    a.PutInt("winAmt", 0);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(MagicalCompass)));
                     a.PutInt("credits", (int)p.Credits);
                     a.PutInt("totalbetAmt", p.CompassBets.Sum());
