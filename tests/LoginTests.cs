@@ -20,7 +20,7 @@ public class LoginTests : Online
         Open("Login");
         SignIn("GW00300042", "guess");
 
-        Assert.True(Until(() => Do("show Message") == "MessageText: " + GameServer.Server.WrongPassword));
+        Assert.True(Until(() => Do("show Message") == "MessageText: " + GameServer.Server.WrongPassword, pause: 20));
         Assert.True(Until(() => Do("show UserId") == "UserId: []"), "the login screen is shown afresh");
         SignIn("GW00300042", "secret");
         Assert.True(Until(() => InScene("GameSelection")));

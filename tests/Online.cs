@@ -32,8 +32,9 @@ public abstract class Online : Play, IDisposable
     /// <summary>
     /// Runs frames until the game gets there, letting replies arrive; false when it does not within
     /// the time. A scene loaded on the way has its first frame before this returns, as the host gives it.
+    /// A pause of 20 ms paces the frames in real time, as the host does.
     /// </summary>
-    protected static bool Until(Func<bool> done, double seconds = 10)
+    protected static bool Until(Func<bool> done, double seconds = 10, int pause = 1)
     {
         DateTime end = DateTime.UtcNow.AddSeconds(seconds);
         int loads = Engine.Loads;
@@ -42,7 +43,7 @@ public abstract class Online : Play, IDisposable
             if (DateTime.UtcNow > end) return false;
             loads = Engine.Loads;
             Engine.Step();
-            Thread.Sleep(1);
+            Thread.Sleep(pause);
         }
         if (Engine.Loads != loads) Engine.Step();
         return true;

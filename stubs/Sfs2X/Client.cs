@@ -37,7 +37,7 @@ namespace Sfs2X
         {
             if (connected || connecting) return;
             connecting = true;
-            Task.Run(() =>
+            new Thread(() =>
             {
                 var tcp = new TcpClient();
                 try
@@ -55,7 +55,7 @@ namespace Sfs2X
                     Enqueue(SFSEvent.CONNECTION, "success", false, "message", e.Message);
                 }
                 finally { connecting = false; }
-            });
+            }) { IsBackground = true }.Start();
         }
 
         void Receive(TcpClient tcp)
