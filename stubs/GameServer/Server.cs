@@ -187,7 +187,7 @@ namespace GameServer
                         Wire.Write(stream, reply);
                     }
                 }
-                catch (IOException) { }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
             }
         }
 
