@@ -7,7 +7,7 @@ public static partial class Scenes
     static Sprite[] Faces() => Enumerable.Range(1, 6).Select(i => Art("Face" + i)).ToArray();
 
     /// <summary>What both tables share: the server connection, the bet and rebet buttons, take, quit, the messages and the clock.</summary>
-    static GameObject Table(string name, out Text clock)
+    static GameObject Table(string name)
     {
         GameObject table = Node(name);
         Node("GamePlay", null, typeof(ServerConnection));
@@ -28,14 +28,13 @@ public static partial class Scenes
         Label("Message", messages, "");
         messages.AddComponent<RewardMessage>();
         GameObject dial = Node("Dial", table, typeof(Image));
-        clock = Label("Clock", dial);
-        clock.gameObject.AddComponent<Timer>().TimerImage = Enumerable.Range(0, 60).Select(i => Art("Dial" + i)).ToArray();
+        Label("Clock", dial).gameObject.AddComponent<Timer>().TimerImage = Enumerable.Range(0, 60).Select(i => Art("Dial" + i)).ToArray();
         return table;
     }
 
     static void CrownAndAnchor()
     {
-        GameObject table = Table("CrownAndAnchor", out _);
+        GameObject table = Table("CrownAndAnchor");
         Texts(Node("Scores", table), ("Balance", "ScoreText"), ("TotalBet", "BetText"), ("Winnings", "WinningAmtText"));
         CrownAndAnchorGamePlay game = Node("CrownAndAnchorGamePlay", table).AddComponent<CrownAndAnchorGamePlay>();
         game.SoundHandler = GameObject.FindGameObjectWithTag("SoundHandler");
@@ -72,7 +71,7 @@ public static partial class Scenes
 
     static void MagicalCompass()
     {
-        GameObject table = Table("MagicalCompass", out Text clock);
+        GameObject table = Table("MagicalCompass");
         UpdateScore_Winning_Bet_Amt scores = Node("Scores", table).AddComponent<UpdateScore_Winning_Bet_Amt>();
         scores.Score = Label("Balance", scores.gameObject);
         scores.WiningAmt = Label("Winnings", scores.gameObject);

@@ -218,9 +218,10 @@ namespace GameServer
                     a.PutUtfStringArray("gameNameList", new[] { "roulette", "CrownAndAnchor", "MagicalCompass" });
                     break;
                 case "PlayerGameInfo":
-                    if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
-                    int won = p.RouletteRound < 0 || p.RouletteRound > Decided ? 0 : p.RouletteWinnings[int.Parse(Result(Roulette, p.RouletteRound))];
-                    if (p.RouletteRound >= 0 && p.RouletteRound <= Decided && won == 0) ClearRoulette(p);
+                    if (p == null) return Refuse(a, "errorMessage", NoSuchUser);
+                    bool decided = p.RouletteRound >= 0 && p.RouletteRound <= Decided;
+                    int won = decided ? p.RouletteWinnings[int.Parse(Result(Roulette, p.RouletteRound))] : 0;
+                    if (decided && won == 0) ClearRoulette(p);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(Roulette)));
                     a.PutLong("credits", p.Credits);
                     a.PutInt("totalbetAmt", p.RouletteTotalBet);
@@ -230,7 +231,7 @@ namespace GameServer
                     a.PutUtfString("bets", p.RouletteBets);
                     break;
                 case "CheckUserEntryInDb":
-                    a.PutUtfString("userEntryMessage", p == null ? "User not exists!!" : "Entry made for " + q.GetUtfString("game_type"));
+                    a.PutUtfString("userEntryMessage", p == null ? NoSuchUser : "Entry made for " + q.GetUtfString("game_type"));
                     if (p == null) a.PutUtfString("dbResult", "false");
                     break;
                 case "CurrentGameSessionId":
@@ -266,7 +267,7 @@ namespace GameServer
                     a.PutUtfString("result_wheel", session.Length == 2 && int.TryParse(session[0], out int g) && long.TryParse(session[1], out long r) && r <= Decided ? Result(g, r) : "");
                     break;
                 case "UserDetails":
-                    if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
+                    if (p == null) return Refuse(a, "errorMessage", NoSuchUser);
                     foreach (var (key, value) in new[] { ("userId", p.Id), ("name", p.Name), ("tpin", ""), ("balance", p.Credits.ToString()), ("password", p.Password),
                         ("dob", p.Dob), ("country", "0"), ("state", "1"), ("city", "1"), ("address", p.Address), ("pincode", ""), ("phoneNumber", p.Phone),
                         ("agent_id", ""), ("manager_id", ""), ("email", p.Email) })
@@ -279,7 +280,7 @@ namespace GameServer
                     a.PutUtfString("newUserId", NewId(false));
                     break;
                 case "PlayerGameInfoOfCrownAnchor":
-                    if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
+                    if (p == null) return Refuse(a, "errorMessage", NoSuchUser);
                     a.PutUtfString("bets", string.Concat(p.CrownBets.Select(b => b + ",")));
                     a.PutInt("winnerAmount", 0);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(CrownAndAnchor)));
@@ -292,7 +293,7 @@ namespace GameServer
                     a.PutUtfStringArray("lastFiveDataList", History(CrownAndAnchor, 5).ToArray());
                     break;
                 case "FetchPlayerGameInfoOfMagicalCompass":
-                    if (p == null) return Refuse(a, "errorMessage", "User not exists!!");
+                    if (p == null) return Refuse(a, "errorMessage", NoSuchUser);
                     a.PutUtfString("bets", string.Concat(p.CompassBets.Select(b => b + ",")));
                     a.PutInt("winAmt", 0);
                     a.PutInt("winningNumber", int.Parse(CurrentResult(MagicalCompass)));
@@ -301,7 +302,7 @@ namespace GameServer
                     a.PutUtfString("session_id", SessionId(MagicalCompass, Round));
                     break;
                 case "CheckAndUpdateUserCreditsValidity":
-                    if (p == null) return Refuse(a, "updationMessage", "User not exists!!");
+                    if (p == null) return Refuse(a, "updationMessage", NoSuchUser);
                     p.Credits = q.GetLong("credits");
                     string[] all = (q.GetUtfString("allBets") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
                     if (all.Length == 156)
@@ -315,14 +316,14 @@ namespace GameServer
                     a.PutUtfString("updationMessage", "Credits updated");
                     break;
                 case "UpdateLiveGameBalance":
-                    a.PutUtfString("updateLiveGameBalanceMessage", p == null ? "User not exists!!" : "Balance updated");
+                    a.PutUtfString("updateLiveGameBalanceMessage", p == null ? NoSuchUser : "Balance updated");
                     if (p == null) a.PutUtfString("dbResult", "false");
                     break;
                 case "UpdateUserProfitDailyStatus":
                     a.PutUtfString("updationMessage", "");
                     break;
                 case "UpdateUserCredits":
-                    if (p == null) return Refuse(a, "updationMessage", "User not exists!!");
+                    if (p == null) return Refuse(a, "updationMessage", NoSuchUser);
                     p.Credits += q.GetInt("winAmt");
                     if (game == Roulette) ClearRoulette(p);
                     a.PutUtfString("updationMessage", "Credits updated with " + q.GetInt("winAmt"));
