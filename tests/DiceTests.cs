@@ -9,12 +9,9 @@ public class DiceTests : Online
     /// <summary>From the lobby to a table, with the player's stakes on the server and the round clock at this second.</summary>
     void Enter(string button, string scene, int[] crown = null, int[] compass = null, double second = 30)
     {
-        player = server.AddPlayer("GW00300042", "secret", 5000);
+        player = ToLobby();
         if (crown != null) player.CrownBets = crown;
         if (compass != null) player.CompassBets = compass;
-        Open("Login");
-        SignIn(player.Id, player.Password);
-        Assert.True(Until(() => InScene("GameSelection")));
         server.SetServerTime(10);
         Do("click " + button);
         Assert.True(Until(() => InScene(scene), 20));

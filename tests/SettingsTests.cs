@@ -11,21 +11,13 @@ public class SettingsTests : Play
         {
             var go = new GameObject("SettingsPopup");
             popup = go.AddComponent<SettingsPopup>();
-            Button Child(string name)
-            {
-                var b = new GameObject(name, typeof(Image)).AddComponent<Button>();
-                b.transform.SetParent(go.transform);
-                b.image = b.GetComponent<Image>();
-                b.image.sprite = Sprite.Create(null, new Rect(0, 0, 64, 32), new Vector2(0.5f, 0.5f));
-                return b;
-            }
-            popup.ButtonClose = Child("Close");
-            popup.ButtonAboutus = Child("Aboutus");
-            popup.ButtonTermCondition = Child("Terms");
-            popup.ButtonSupport = Child("Support");
-            popup.ButtonRateus = Child("Rateus");
-            popup.ButtonSounds = Child("Sounds");
-            popup.ButtonVibrate = Child("Vibrate");
+            popup.ButtonClose = Scenes.Press("Close", go);
+            popup.ButtonAboutus = Scenes.Press("Aboutus", go);
+            popup.ButtonTermCondition = Scenes.Press("Terms", go);
+            popup.ButtonSupport = Scenes.Press("Support", go);
+            popup.ButtonRateus = Scenes.Press("Rateus", go);
+            popup.ButtonSounds = Scenes.Press("Sounds", go);
+            popup.ButtonVibrate = Scenes.Press("Vibrate", go);
             popup.TextPlayerID = new GameObject("PlayerId").AddComponent<Text>();
         });
         Frames(1);
