@@ -58,18 +58,25 @@ public static class Commands
         return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(n - 1);
     }
 
-    /// <summary>A Button's onClick, a Toggle's flip, or else a mouse press (and release next frame) on the object.</summary>
+    /// <summary>
+    /// A Button's onClick, a Toggle's flip, or else a mouse press (and release next frame) on the object.
+    /// As Unity's event system does, an exception from a handler is logged and the game goes on.
+    /// </summary>
     static string Click(GameObject target, int mouseButton)
     {
         Button button = target.GetComponent<Button>();
         Toggle toggle = target.GetComponent<Toggle>();
-        if (mouseButton == 0 && button != null)
+        try
         {
-            if (!button.interactable || !button.enabled) return target.name + " is not interactable";
-            button.onClick.Invoke();
+            if (mouseButton == 0 && button != null)
+            {
+                if (!button.interactable || !button.enabled) return target.name + " is not interactable";
+                button.onClick.Invoke();
+            }
+            else if (mouseButton == 0 && toggle != null) toggle.isOn = !toggle.isOn;
+            else Input.Press(target, mouseButton);
         }
-        else if (mouseButton == 0 && toggle != null) toggle.isOn = !toggle.isOn;
-        else Input.Press(target, mouseButton);
+        catch (Exception e) { Debug.LogException(e); }
         return null;
     }
 

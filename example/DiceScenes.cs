@@ -91,6 +91,7 @@ public static partial class Scenes
         GameObject last = Node("LastTen", table);
         for (int i = 0; i < 10; i++) Label("Last" + i, last);
         last.AddComponent<ManageLast10Data>();
+        table.transform.Find("Take").GetComponent<Button>().interactable = false;
         WireButtons(table, game.OnClicBetButton, game.OnClickRebetButton, game.OnClickTakeButton, game.OnclickQuitButton);
     }
 

@@ -140,6 +140,11 @@ public static partial class Scenes
         Label("UpgradeText", login.UpgradeMsg, "A new version is out. Upgrade now?");
         Press("UpgradeYes", login.UpgradeMsg, login.OnClickAppUpgradeYesBtn);
         Press("UpgradeNo", login.UpgradeMsg, login.OnClickAppUpgradeNoBtn);
+
+        AppLogoMain logo = Node("AppLogo", canvas).AddComponent<AppLogoMain>();
+        logo.ImageWheel = Node("LogoWheel", logo.gameObject).AddComponent<Image>();
+        logo.ArrImageDot = Enumerable.Range(0, 4).Select(i => Node("Dot" + i, logo.gameObject).AddComponent<Image>()).ToArray();
+        foreach (Image dot in logo.ArrImageDot) dot.sprite = Resources.Load<Sprite>("1-Texture/Resources_new/bulg_single");
     }
 
     static void GameSelection()

@@ -613,6 +613,7 @@ public class LoginServerConnection : MonoBehaviour
                 UnregisterSFSSceneCallbacks();
 
                 PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt(UserId, StringEncryption.mDefaultKey));
+                user_name = UserId;
                 PlayerPrefs.SetString("Player_Password", StringEncryption.Encrypt(UserPass, StringEncryption.mDefaultKey));
                 PlayerPrefs.SetString("email", remember.isOn ? LoginEmail.text : string.Empty);
                 PlayerPrefs.SetString("pass", remember.isOn ? LoginPassword.text : string.Empty);

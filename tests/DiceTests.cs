@@ -82,7 +82,6 @@ public class DiceTests : Online
         Assert.Equal("Compass: animation " + int.Parse(result) % 10, Do("show Compass"));
         Assert.Equal("Last0: " + int.Parse(result) % 10, Do("show Last0"));
         Assert.Equal(payout, GameModel.mWinnigAmount);
-        if (payout == 0) return;
         Do("click Take");
         Assert.True(Until(() => Do("show Scores") == "Balance: " + (4900 + payout) + "\nWinnings: 0"));
         Do("click Quit");

@@ -36,7 +36,7 @@ public class RouletteTests : Online
         Enter();
         Bet(100, "SingleNumber/17", "Column3Group/0");
 
-        Assert.StartsWith(Board(4800, 200), Scores);
+        Assert.Equal(Board(4800, 200) + "\nHandId: GW00300042", Scores);
         Assert.Equal("Amount: 100", Do("show SingleNumber/17/Chip"));
         Assert.Equal(3600, GameModel.TotalSingleNumberWinnigAmt[17]);
         Assert.Equal(new[] { 1200, 1200, 1200 }, GameModel.TotalSingleNumberWinnigAmt[1..4]);

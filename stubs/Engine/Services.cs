@@ -199,7 +199,10 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
     }
 
-    /// <summary>A real HTTP request through HttpClient: GET, or a form POST; done when the answer or the failure is in.</summary>
+    /// <summary>
+    /// A real HTTP request through HttpClient: GET, or a form POST; done when the answer or the failure is in.
+    /// A host off this machine fails at once, as on an offline device, and nothing is sent.
+    /// </summary>
     public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -215,6 +218,7 @@ namespace UnityEngine
 
         static async Task<(string, string)> Fetch(string url, WWWForm form)
         {
+            if (!System.Uri.TryCreate(url, UriKind.Absolute, out System.Uri uri) || !uri.IsLoopback) return ("", "Cannot resolve destination host");
             try
             {
                 HttpResponseMessage response = form == null ? await client.GetAsync(url)

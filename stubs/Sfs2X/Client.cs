@@ -1,7 +1,9 @@
 // Stand-in for the SmartFox client API (Sfs2X): a client over a real TCP connection. What arrives
-// is queued and dispatched to the listeners only by ProcessEvents, on the calling thread.
+// is queued and dispatched to the listeners only by ProcessEvents, on the calling thread. A host off
+// this machine fails to connect, and nothing is sent to it.
 using System.Collections;
 using System.Collections.Concurrent;
+using System.Net;
 using System.Net.Sockets;
 using Sfs2X.Core;
 using Sfs2X.Entities;
@@ -42,6 +44,8 @@ namespace Sfs2X
                 var tcp = new TcpClient();
                 try
                 {
+                    if (host != "localhost" && !(IPAddress.TryParse(host, out IPAddress address) && IPAddress.IsLoopback(address)))
+                        throw new SocketException((int)SocketError.NetworkUnreachable);
                     tcp.Connect(host, port);
                     client = tcp;
                     stream = tcp.GetStream();
