@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: time, logging, PlayerPrefs, the application and device,
 // assets (blank placeholders), sound and animation (timed, silent), and WWW over HttpClient.
+using System.Net;
 using System.Net.Http;
 
 namespace UnityEngine
@@ -218,7 +219,7 @@ namespace UnityEngine
 
         static async Task<(string, string)> Fetch(string url, WWWForm form)
         {
-            if (!System.Uri.TryCreate(url, UriKind.Absolute, out System.Uri uri) || !uri.IsLoopback) return ("", "Cannot resolve destination host");
+            if (!System.Uri.TryCreate(url, UriKind.Absolute, out System.Uri uri) || !OnThisMachine(uri.IdnHost)) return ("", "Cannot resolve destination host");
             try
             {
                 HttpResponseMessage response = form == null ? await client.GetAsync(url)
@@ -228,6 +229,9 @@ namespace UnityEngine
             }
             catch (Exception e) { return ("", e.Message); }
         }
+
+        /// <summary>Whether a host is this machine (localhost, 127.0.0.0/8 or ::1), told without a lookup; the SmartFox stand-in asks it too.</summary>
+        internal static bool OnThisMachine(string host) => host == "localhost" || IPAddress.TryParse(host, out IPAddress address) && IPAddress.IsLoopback(address);
 
         public string url { get; }
         public bool isDone => request.IsCompleted;

@@ -3,7 +3,6 @@
 // this machine fails to connect, and nothing is sent to it.
 using System.Collections;
 using System.Collections.Concurrent;
-using System.Net;
 using System.Net.Sockets;
 using Sfs2X.Core;
 using Sfs2X.Entities;
@@ -44,8 +43,7 @@ namespace Sfs2X
                 var tcp = new TcpClient();
                 try
                 {
-                    if (host != "localhost" && !(IPAddress.TryParse(host, out IPAddress address) && IPAddress.IsLoopback(address)))
-                        throw new SocketException((int)SocketError.NetworkUnreachable);
+                    if (!UnityEngine.WWW.OnThisMachine(host)) throw new SocketException((int)SocketError.NetworkUnreachable);
                     tcp.Connect(host, port);
                     client = tcp;
                     stream = tcp.GetStream();
