@@ -171,7 +171,7 @@ public class ButtonFunctionality : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.Q) || Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Menu) || Input.GetKey(KeyCode.Home))  //Quit Button
+        if (Input.GetKeyDown(KeyCode.Q) || Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.Home))  //Quit Button
             OnclickQuitButton();
     }
 
@@ -244,11 +244,11 @@ public class ButtonFunctionality : MonoBehaviour
             { }
             else
             {
-                sessionIdOfLastBet = PlayerPrefs.GetString("CurrentSesssionId");
                 Debug.Log("internet " + InternetAvailability.mInternetAvailability.IsInternetAvailable);                                                // If Internet is Available 
                 Debug.Log("bet button clicked  times");
                 if (CanLockBet && betButton.GetComponent<Button>().interactable)            // CheckBet Buttton Lock or not
                 {
+                    sessionIdOfLastBet = PlayerPrefs.GetString("CurrentSesssionId");
                     SoundHandler.GetComponent<SoundManager>().PlaySound("BetSound");                    // Play Bet Button click sound
                     Debug.Log(" lock bet");
                     CanLockBet = false;                                                                 // Lock bet Button
@@ -408,7 +408,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     {
                                         Position3[j] = int.Parse(SelectedBetCoin[i].GetComponent<GroupRefrence>().Number[j].gameObject.name);
                                     }
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, Position3, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, Position3, TempSum / 2);
                                     break;
                                 case "4Group":                  // Select Quard Group Number 
                                     string TempQuardName = SelectedBetCoin[i].name;
@@ -424,7 +424,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     {
                                         Position4[j] = int.Parse(SelectedBetCoin[i].GetComponent<GroupRefrence>().Number[j].gameObject.name);
                                     }
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_4, Position4, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_4, Position4, TempSum2 / 2);
                                     break;
                                 case "2Group":                 // Select Pair Bet group
                                     string TempPairGroupName = SelectedBetCoin[i].name;
@@ -440,7 +440,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     {
                                         Position5[j] = int.Parse(SelectedBetCoin[i].GetComponent<GroupRefrence>().Number[j].gameObject.name);
                                     }
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_2, Position5, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_2, Position5, TempSum3 / 2);
                                     break;
                                 case "3Group":                 // Select Three Bunch Number
                                     string TempThreeBunchName = SelectedBetCoin[i].name;
@@ -457,7 +457,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     {
                                         Position3Bunch[j] = int.Parse(SelectedBetCoin[i].GetComponent<GroupRefrence>().Number[j].gameObject.name);
                                     }
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, Position3Bunch, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, Position3Bunch, TempSum4 / 2);
                                     break;
                                 case "6Group":                 // Select Six Bunch Number
                                     string TempSixBunchName = SelectedBetCoin[i].name;
@@ -473,7 +473,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     {
                                         Position6Bunch[j] = int.Parse(SelectedBetCoin[i].GetComponent<GroupRefrence>().Number[j].gameObject.name);
                                     }
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_6, Position6Bunch, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_6, Position6Bunch, TempSum5 / 2);
                                     break;
                                 case "Even_&_Odd":                 // Select Column Even Odd
                                     string TempEvenOddBunchName = SelectedBetCoin[i].name;
@@ -485,9 +485,9 @@ public class ButtonFunctionality : MonoBehaviour
                                     SelectedBetCoin[i].GetComponent<GroupRefrence>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmountEvenOdd[EvenOddBunchNumber].ToString();
                                     Score.instance.UpdatePlayerData();
                                     if (EvenOddBunchNumber == 0)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_EVEN_NUMBER, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_EVEN_NUMBER, 0, TempSum6 / 2);
                                     else
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_ODD_NUMBER, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_ODD_NUMBER, 0, TempSum6 / 2);
 
                                     break;
                                 case "12Bunch":                 // Select Twelve Bunch
@@ -500,11 +500,11 @@ public class ButtonFunctionality : MonoBehaviour
                                     SelectedBetCoin[i].GetComponent<GroupRefrence>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmount12Bunch[TwelveBunchNumber].ToString();
                                     Score.instance.UpdatePlayerData();
                                     if (TwelveBunchNumber == 0)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_12, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_12, 0, TempSum7 / 2);
                                     else if (TwelveBunchNumber == 1)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_12, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_12, 0, TempSum7 / 2);
                                     else
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_THIRD_12, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_THIRD_12, 0, TempSum7 / 2);
                                     break;
                                 case "Red_&_Black":                 // Select Red Black Bunch
                                     string TempRedBlackBunch = SelectedBetCoin[i].name;
@@ -516,9 +516,9 @@ public class ButtonFunctionality : MonoBehaviour
                                     SelectedBetCoin[i].GetComponent<GroupRefrence>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmountRed_Black[RedBlackBunchNumber].ToString();
                                     Score.instance.UpdatePlayerData();
                                     if (RedBlackBunchNumber == 0)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_BLACK_NUMBER, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_BLACK_NUMBER, 0, TempSum8 / 2);
                                     else
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_RED_NUMBER, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_RED_NUMBER, 0, TempSum8 / 2);
                                     break;
                                 case "18Group":                 // Select Eighteen Group
                                     string TempEighteenBunch = SelectedBetCoin[i].name;
@@ -530,9 +530,9 @@ public class ButtonFunctionality : MonoBehaviour
                                     SelectedBetCoin[i].GetComponent<GroupRefrence>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmount18Group[EighteenBunchNumber].ToString();
                                     Score.instance.UpdatePlayerData();
                                     if (EighteenBunchNumber == 0)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_18, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_18, 0, TempSum9 / 2);
                                     else
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_18, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_18, 0, TempSum9 / 2);
                                     break;
                                 case "RowBunch":                 // Select Row Bunch
                                     string rowName = SelectedBetCoin[i].name;
@@ -544,11 +544,11 @@ public class ButtonFunctionality : MonoBehaviour
                                     SelectedBetCoin[i].GetComponent<GroupRefrence>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmountRowBunch[tempRowBunchNumber].ToString();
                                     Score.instance.UpdatePlayerData();
                                     if (tempRowBunchNumber == 0)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_ROW, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_FIRST_ROW, 0, tempSum10 / 2);
                                     else if (tempRowBunchNumber == 1)
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_ROW, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SECOND_ROW, 0, tempSum10 / 2);
                                     else
-                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_THIRD_ROW, 0, GameModel.mSelectedCoin);
+                                        ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_THIRD_ROW, 0, tempSum10 / 2);
                                     break;
                                 case "SingleNumber":
                                     string TempSingleNumber = SelectedBetCoin[i].name;
@@ -559,7 +559,7 @@ public class ButtonFunctionality : MonoBehaviour
                                     GameModel.mBetAmountSingleNum[SingleNumber] = TempSum10;
                                     SelectedBetCoin[i].GetComponent<NumberSelection>().Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = GameModel.mBetAmountSingleNum[SingleNumber].ToString();
                                     Score.instance.UpdatePlayerData();
-                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, SingleNumber, GameModel.mSelectedCoin);
+                                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, SingleNumber, TempSum10 / 2);
                                     break;
                             }
                         }
@@ -1246,6 +1246,7 @@ public class ButtonFunctionality : MonoBehaviour
         winAmountPoints = 0;
         winAmount.text = winAmountPoints.ToString();
         Debug.Log("::::::::::::::::::::::::::::::::::::::::::::::creditsPoints::After Done::::::" + creditsPoints);
+        IsPlayingTakeAnnim = false;                                                                     // set is playing take annimation to false
         StopCoroutine(IncrementTotalScore());
         // For CrownAndAnchor
         if (OnTakeButtonHideData != null)
@@ -1263,7 +1264,6 @@ public class ButtonFunctionality : MonoBehaviour
         IsTakeSessionUpdated = false;
         ServerConnection.server.UpdateUserCreditsrequest(GameModel.mWinnigAmount, PlayerPrefs.GetString("CurrentSesssionId"), 1, (SFSObject data) => { });
         ServerConnection.server.UpdateSessionId(1);
-        IsPlayingTakeAnnim = false;                                                                     // set is playing take annimation to false
         IsRebetEnable = true;                                                                           // Enable Rebet is true
         rebetButton.SetActive(true);                                                                    // Enable Rebet Button
         rebetButton.GetComponent<Button>().interactable = true;                                         // Make is intractable true of Rebet Button object

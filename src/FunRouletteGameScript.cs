@@ -145,9 +145,8 @@ public class FunRouletteGameScript : MonoBehaviour
 				NoBet = true;
 			}
 		}
-		// This window is a full second wide, so the sound is started again on every fixed step
-		// while gameTime is between 14 and 15.
-		if (gameTime >= 14 && gameTime <= 15)
+		// The window is a full second wide; the sound starts once and plays through.
+		if (gameTime >= 14 && gameTime <= 15 && !SecLeft.isPlaying)
 		{
 			SecLeft.Play();
 		}
@@ -714,8 +713,8 @@ public class FunRouletteGameScript : MonoBehaviour
 					ball.SetActive(true);
 					helperBall.SetActive(false);
 					trackMainBall = false;
-					// Only the Web view waits for the wheel to stop and shows the result here;
-					// other views reach stopgameTimewait only through the path at the end.
+					// The Web view waits for the wheel to stop and shows the result here; other
+					// views show it two seconds after the spin, as the path at the end does.
 					if (fun.View.name == "Web")
 					{
 						yield return new WaitForSeconds(7.3f);
@@ -726,6 +725,11 @@ public class FunRouletteGameScript : MonoBehaviour
 					yield return new WaitForSeconds(.5f);
 					ButtonFunctionality.button.count = 1;
 					ButtonFunctionality.button.Spin();
+					if (fun.View.name != "Web")
+					{
+						yield return new WaitForSeconds(2);
+						StartCoroutine(stopgameTimewait());
+					}
 					yield break;
 				}
 			}
@@ -769,7 +773,8 @@ public class FunRouletteGameScript : MonoBehaviour
 		ButtonFunctionality.button.count = 1;
 		ButtonFunctionality.button.Spin();
 		yield return new WaitForSeconds(2);
-		StartCoroutine(stopgameTimewait());
+		if (fun.View.name != "Web")                // the Web view's force snap has shown the result already
+			StartCoroutine(stopgameTimewait());
 	}
 	void SetAnimatorFalse()
 	{

@@ -23,7 +23,7 @@ public class GroupRefrence : MonoBehaviour {
 	public GameObject Coin;
 	/// <summary>
 	/// Raised on each accepted chip with the chip amount, the covered numbers and a per-family
-	/// figure (12 for columns, 9 for corners, 18 for splits and three-number groups, 6 for lines, 3
+	/// figure (12 for columns and three-number groups, 9 for corners, 18 for splits, 6 for lines, 3
 	/// for dozens and rows, 2 for the even-money families).
 	/// </summary>
 	public delegate void GroupNumPressAction (int amount,List<int> Numbers,int X_number);
@@ -44,9 +44,8 @@ public class GroupRefrence : MonoBehaviour {
 	  
     }
     /// <summary>
-    /// Runs on every cell each frame, so a single right click is handled by every cell that sees
-    /// it. Each one raycasts and removes the chip on whatever cell was hit, which makes the removal
-    /// on the hit cell repeat once per active cell.
+    /// Runs on every cell each frame; every cell raycasts, but only the cell that was hit removes
+    /// its own chip, once per right click.
     /// </summary>
     void Update()
     {
@@ -55,12 +54,10 @@ public class GroupRefrence : MonoBehaviour {
         {
             if (Input.GetMouseButtonDown(1))
             {
-                // Only cells carrying this component react; other colliders under the pointer are
-                // ignored.
-                if (hit.collider.gameObject.GetComponent<GroupRefrence>() != null)
+                // Only the cell under the pointer reacts; other cells and colliders are ignored.
+                if (hit.collider.gameObject == gameObject)
                 {
-                    // The guard tests this cell's own chip, not the hit cell's chip, so removal on
-                    // the hit cell depends on the observing cell having a visible chip.
+                    // Removal only applies where this cell's chip is showing.
                     if (Coin.activeInHierarchy)
                     {
                         hit.collider.gameObject.GetComponent<GroupRefrence>().RightClickRemove();
@@ -115,11 +112,11 @@ public class GroupRefrence : MonoBehaviour {
         {
             transform.GetComponent<Image>().color = Color.white * 0;
         }
-        // Example: with a chip showing "50", the total coin grows by 50 and the total bet shrinks
-        // by 50. Both updates read the text before it is reset to "0" just below, so the order of
-        // these lines matters.
-        GameModel.mTotalCoin += int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
-        GameModel.mTotalBetCoin -= int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
+        // Example: with a chip showing "50", the total coin grows by 50, the total bet shrinks by
+        // 50 and the server is told 50 were removed. The text is read before it is reset to "0".
+        int amount = int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
+        GameModel.mTotalCoin += amount;
+        GameModel.mTotalBetCoin -= amount;
         Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = "0";
         // Pushes the changed balances to the score display before the chip is hidden.
         Score.instance.UpdatePlayerData();
@@ -162,7 +159,7 @@ public class GroupRefrence : MonoBehaviour {
                         }
                         // The server receives the current selected chip size, not the amount
                         // removed above.
-                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mSelectedCoin);
+                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, amount);
                     }
                     break;
                 case "4Group":
@@ -182,7 +179,7 @@ public class GroupRefrence : MonoBehaviour {
                         {
                             ButtonFunctionality.button.SelectedBetCoin.Remove(gameObject);
                         }
-                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_4, num_4, GameModel.mSelectedCoin);
+                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_4, num_4, amount);
                     }
                     break;
                 case "2Group":
@@ -202,7 +199,7 @@ public class GroupRefrence : MonoBehaviour {
                         {
                             ButtonFunctionality.button.SelectedBetCoin.Remove(gameObject);
                         }
-                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_2, num_2, GameModel.mSelectedCoin);
+                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_2, num_2, amount);
                     }
                     break;
                 case "3Group":
@@ -222,7 +219,7 @@ public class GroupRefrence : MonoBehaviour {
                         {
                             ButtonFunctionality.button.SelectedBetCoin.Remove(gameObject);
                         }
-                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mSelectedCoin);
+                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, amount);
                     }
                     break;
                 case "6Group":
@@ -241,7 +238,7 @@ public class GroupRefrence : MonoBehaviour {
                         {
                             ButtonFunctionality.button.SelectedBetCoin.Remove(gameObject);
                         }
-                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_6, num_6, GameModel.mSelectedCoin);
+                        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_6, num_6, amount);
                     }
                     break;
                 // Outside bets send no number list. The command itself names the bet and the index
@@ -263,11 +260,11 @@ public class GroupRefrence : MonoBehaviour {
                         // Index 0 maps to even and every other index maps to odd.
                         if (NumIndex == 0)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_EVEN_NUMBER, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_EVEN_NUMBER, 0, amount);
                         }
                         else
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_ODD_NUMBER, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_ODD_NUMBER, 0, amount);
                         }
 
                     }
@@ -289,15 +286,15 @@ public class GroupRefrence : MonoBehaviour {
                         // Index 0 is the first dozen, 1 the second, and any other value the third.
                         if (NumIndex == 0)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_12, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_12, 0, amount);
                         }
                         else if (NumIndex == 1)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_12, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_12, 0, amount);
                         }
                         else
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_THIRD_12, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_THIRD_12, 0, amount);
                         }
                     }
                     break;
@@ -319,11 +316,11 @@ public class GroupRefrence : MonoBehaviour {
                         // of the even/odd mapping.
                         if (NumIndex == 0)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_BLACK_NUMBER, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_BLACK_NUMBER, 0, amount);
                         }
                         else
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_RED_NUMBER, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_RED_NUMBER, 0, amount);
                         }
                     }
                     break;
@@ -344,11 +341,11 @@ public class GroupRefrence : MonoBehaviour {
                         // Index 0 is the first half and any other index the second.
                         if (NumIndex == 0)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_18, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_18, 0, amount);
                         }
                         else
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_18, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_18, 0, amount);
                         }
 
                     }
@@ -370,15 +367,15 @@ public class GroupRefrence : MonoBehaviour {
                         // Index 0 is the first row, 1 the second, and any other value the third.
                         if (NumIndex == 0)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_ROW, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_FIRST_ROW, 0, amount);
                         }
                         else if (NumIndex == 1)
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_ROW, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SECOND_ROW, 0, amount);
                         }
                         else
                         {
-                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_THIRD_ROW, 0, GameModel.mSelectedCoin);
+                            ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_THIRD_ROW, 0, amount);
                         }
                     }
                     break;
@@ -767,7 +764,7 @@ public class GroupRefrence : MonoBehaviour {
                                                     num_3[a] = int.Parse(Number[a].gameObject.name);
                                                     num_Indecise.Add(int.Parse(Number[a].gameObject.name));
                                                 }
-                                                OnGroupNumPress.Invoke(GameModel.mSelectedCoin, num_Indecise, 18);//Here 18 mean 18-36
+                                                OnGroupNumPress.Invoke(GameModel.mSelectedCoin, num_Indecise, 12);//Here 12 mean 12-36
                                                 ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mSelectedCoin);
                                             }
                                         }
@@ -1442,7 +1439,6 @@ public class GroupRefrence : MonoBehaviour {
 	}
 	/// <summary>
 	/// Like UpdatePlayerData, but it also re-sends every positive stake to the server for a rebet.
-	/// The server is sent the current selected chip size, not the stored amount.
 	/// </summary>
 	void UpdatePlayerRebetData ()
 	{
@@ -1462,7 +1458,7 @@ public class GroupRefrence : MonoBehaviour {
 							num_Indecise.Add (int.Parse (Number [a].gameObject.name));
 							num_3 [a] = int.Parse (Number [a].gameObject.name);
 						}
-						ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mSelectedCoin);
+						ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mBetAmountColumn [NumIndex]);
 						Coin.SetActive (true);
 						if (Coin.activeSelf) {
 							Coin.transform.GetChild (0).GetComponent<Coin> ().CoinText.text = GameModel.mBetAmountColumn [NumIndex].ToString ();
@@ -1488,7 +1484,7 @@ public class GroupRefrence : MonoBehaviour {
 								num_Indecise.Add (int.Parse (Number [a].gameObject.name));
 
 							}
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_4, num_4, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_4, num_4, GameModel.mBetAmountQuard [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.activeSelf) {
@@ -1514,7 +1510,7 @@ public class GroupRefrence : MonoBehaviour {
 								num_2 [a] = int.Parse (Number [a].gameObject.name);
 								num_Indecise.Add (int.Parse (Number [a].gameObject.name));
 							}
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_2, num_2, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_2, num_2, GameModel.mBetAmountPair [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {
@@ -1540,7 +1536,7 @@ public class GroupRefrence : MonoBehaviour {
 								num_3 [a] = int.Parse (Number [a].gameObject.name);
 								num_Indecise.Add (int.Parse (Number [a].gameObject.name));
 							}
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_3, num_3, GameModel.mBetAmountThreeBunch [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {
@@ -1566,7 +1562,7 @@ public class GroupRefrence : MonoBehaviour {
 								num_6 [a] = int.Parse (Number [a].gameObject.name);
 								num_Indecise.Add (int.Parse (Number [a].gameObject.name));
 							}
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_6, num_6, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_GROUP_6, num_6, GameModel.mBetAmountSix [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {
@@ -1594,9 +1590,9 @@ public class GroupRefrence : MonoBehaviour {
 							}
 						}
 						if (NumIndex == 0) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_EVEN_NUMBER, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_EVEN_NUMBER, 0, GameModel.mBetAmountEvenOdd [NumIndex]);
 						} else {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_ODD_NUMBER, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_ODD_NUMBER, 0, GameModel.mBetAmountEvenOdd [NumIndex]);
 
 						}
 						Coin.SetActive (true);
@@ -1623,11 +1619,11 @@ public class GroupRefrence : MonoBehaviour {
 							}
 						}
 						if (NumIndex == 0) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_12, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_12, 0, GameModel.mBetAmount12Bunch [NumIndex]);
 						} else if (NumIndex == 1) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_12, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_12, 0, GameModel.mBetAmount12Bunch [NumIndex]);
 						} else {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_THIRD_12, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_THIRD_12, 0, GameModel.mBetAmount12Bunch [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {
@@ -1653,9 +1649,9 @@ public class GroupRefrence : MonoBehaviour {
 							}
 						}
 						if (NumIndex == 0) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_BLACK_NUMBER, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_BLACK_NUMBER, 0, GameModel.mBetAmountRed_Black [NumIndex]);
 						} else {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_RED_NUMBER, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_RED_NUMBER, 0, GameModel.mBetAmountRed_Black [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {
@@ -1681,9 +1677,9 @@ public class GroupRefrence : MonoBehaviour {
 							}
 						}
 						if (NumIndex == 0) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_18, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_18, 0, GameModel.mBetAmount18Group [NumIndex]);
 						} else {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_18, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_18, 0, GameModel.mBetAmount18Group [NumIndex]);
 
 						}
 						Coin.SetActive (true);
@@ -1710,11 +1706,11 @@ public class GroupRefrence : MonoBehaviour {
 							}
 						}
 						if (NumIndex == 0) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_ROW, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_FIRST_ROW, 0, GameModel.mBetAmountRowBunch [NumIndex]);
 						} else if (NumIndex == 1) {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_ROW, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_SECOND_ROW, 0, GameModel.mBetAmountRowBunch [NumIndex]);
 						} else {
-							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_THIRD_ROW, 0, GameModel.mSelectedCoin);
+							ServerConnection.server.UpdateCoinsRealTime (ServerConnection.server.COMMAND_THIRD_ROW, 0, GameModel.mBetAmountRowBunch [NumIndex]);
 						}
 						Coin.SetActive (true);
 						if (Coin.transform.childCount != 0 && Coin.activeSelf) {

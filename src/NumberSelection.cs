@@ -38,7 +38,7 @@ public class NumberSelection : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(1))
             {
-                if (hit.collider.gameObject.GetComponent<NumberSelection>() != null)
+                if (hit.collider.gameObject == gameObject)
                 {
                     if (Coin.activeInHierarchy)
                     {
@@ -58,8 +58,9 @@ public class NumberSelection : MonoBehaviour
     {
         transform.GetComponent<Image>().color = Color.white * 0;
         // The label must hold an integer or int.Parse throws before any state is reset.
-        GameModel.mTotalCoin += int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
-        GameModel.mTotalBetCoin -= int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
+        int amount = int.Parse(Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text);
+        GameModel.mTotalCoin += amount;
+        GameModel.mTotalBetCoin -= amount;
         Coin.transform.GetChild(0).GetComponent<Coin>().CoinText.text = 0.ToString();
         GameModel.mBetAmountSingleNum[int.Parse(gameObject.name)] = 0;
         GameModel.TotalSingleNumberWinnigAmt[int.Parse(gameObject.name)] = 0;
@@ -70,8 +71,8 @@ public class NumberSelection : MonoBehaviour
         {
             ButtonFunctionality.button.SelectedBetCoin.Remove(this.gameObject);
         }
-        // The server is told the currently selected chip value, not the amount just refunded.
-        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, int.Parse(gameObject.name), GameModel.mSelectedCoin);
+        // The server is told the amount just refunded.
+        ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, int.Parse(gameObject.name), amount);
         if (Coin != null)
         {
             Coin.SetActive(false);
@@ -294,8 +295,7 @@ public class NumberSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Repeats a stored bet on the server, but it sends the selected chip value rather than the
-    /// stored stake.
+    /// Repeats a stored bet on the server with the stored stake.
     /// </summary>
     void UpdatePlayerRebetData()
     {
@@ -309,7 +309,7 @@ public class NumberSelection : MonoBehaviour
                 {
                     List<int> list = new List<int>();
                     list.Add(Number);
-                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, Number, GameModel.mSelectedCoin);
+                    ServerConnection.server.UpdateCoinsRealTime(ServerConnection.server.COMMAND_SINGLE_NUMBER, Number, GameModel.mBetAmountSingleNum[Number]);
                 }
                 Coin.SetActive(true);
                 if (Coin.activeSelf)

@@ -91,7 +91,7 @@ public class RewardMessage : MonoBehaviour
                     Message.text = "This is Square Bet Win Points = Bet*9";
                     break;
                 case "3Group":
-                    Message.text = "This is Split Bet Win Points = Bet*18";
+                    Message.text = "This is Trio Bet Win Points = Bet*12";
                     break;
                 case "12Bunch":
                     Message.text = "This is Dozen Bet Win Points = Bet*3";

@@ -30,27 +30,37 @@ public class RouletteTests : Online
         Frames(2);
     }
 
+    /// <summary>The removals the server heard: command and coins.</summary>
+    (string, int)[] Removals => server.Heard.Where(h => h.cmd == "RemoveLiveBetHandler").Select(h => (h.request.GetUtfString("COMMAND_KEY"), h.request.GetInt("coins"))).ToArray();
+
     [Fact]
     public void AChipOnANumberOrAGroupIsPlacedHeardAndTakenBackWithARightClick()
     {
         Enter();
-        Bet(100, "SingleNumber/17", "Column3Group/0");
+        Bet(100, "SingleNumber/17", "SingleNumber/8", "3Group/1");
 
-        Assert.Equal(Board(4800, 200) + "\nHandId: GW00300042", Scores);
+        Assert.Equal(Board(4700, 300) + "\nHandId: GW00300042", Scores);
         Assert.Equal("Amount: 100", Do("show SingleNumber/17/Chip"));
         Assert.Equal(3600, GameModel.TotalSingleNumberWinnigAmt[17]);
-        Assert.Equal(new[] { 1200, 1200, 1200 }, GameModel.TotalSingleNumberWinnigAmt[1..4]);
-        Assert.True(Until(() => player.LiveBets.Count == 2));
+        Assert.Equal(new[] { 1200, 1200, 1200 }, new[] { 0, 2, 3 }.Select(n => GameModel.TotalSingleNumberWinnigAmt[n]));
+        Assert.True(Until(() => player.LiveBets.Count == 3));
         Assert.Equal(("COMMAND_SINGLE_NUMBER", 17, 100), (player.LiveBets[0].command, player.LiveBets[0].numbers[0], player.LiveBets[0].coins));
-        Assert.Equal(new[] { 1, 2, 3 }, player.LiveBets[1].numbers);
+        Assert.Equal(new[] { 0, 2, 3 }, player.LiveBets[2].numbers.OrderBy(n => n));
 
-        Do("hover 2Group/5");
-        Assert.Equal("Message: This is Split Bet Win Points = Bet*18", Do("show Messages"));
+        Do("hover 3Group/1");
+        Assert.Equal("Message: This is Trio Bet Win Points = Bet*12", Do("show Messages"));
+        Bet(500, "SingleNumber/17");
+        Do("rclick SingleNumber/5");
+        Do("rclick 2Group/5");
         Do("rclick SingleNumber/17");
+        Do("rclick 3Group/1");
         Frames(2);
         Assert.StartsWith(Board(4900, 100), Scores);
         Assert.Null(GameObject.Find("SingleNumber/17/Chip"));
         Assert.Equal(0, GameModel.TotalSingleNumberWinnigAmt[17]);
+        Bet(100, "SingleNumber/30");
+        Assert.True(Until(() => player.LiveBets.Count == 5));
+        Assert.Equal(new[] { ("COMMAND_SINGLE_NUMBER", 600), ("COMMAND_GROUP_3", 100) }, Removals);
     }
 
     [Theory]
@@ -76,8 +86,10 @@ public class RouletteTests : Online
     public void ALockedBetOnTheWinningNumberIsPaidAndTheServerIsTold()
     {
         Enter(second: 45);
+        Do("click Bet");
         Bet(100, "SingleNumber/17");
         Do("click Bet");
+        Assert.False(GameObject.Find("Quit").GetComponent<UnityEngine.UI.Button>().interactable);
         Assert.True(Until(() => player.RouletteTotalBet == 100));
         Assert.Equal(4900, player.Credits);
         server.SetNextResult(Server.Roulette, "17");
@@ -118,23 +130,30 @@ public class RouletteTests : Online
     {
         Enter(second: 45);
         Bet(100, "SingleNumber/17", "12Bunch/2");
+        Do("click Chips/500");
         Do("click Double");
         Frames(2);
         Assert.StartsWith(Board(4600, 400), Scores);
         Assert.Equal("Amount: 200", Do("show 12Bunch/2/Chip"));
+        Assert.True(Until(() => player.LiveBets.Count == 4));
+        Assert.Equal(new[] { 100, 100, 100, 100 }, player.LiveBets.Select(b => b.coins));
         Do("click Clear");
         Frames(2);
         Assert.StartsWith(Board(5000, 0), Scores);
 
-        Bet(100, "SingleNumber/17");
+        Bet(100, "SingleNumber/17", "12Bunch/2");
         Do("click Bet");
         string round = PlayerPrefs.GetString("CurrentSesssionId");
         server.SetNextResult(Server.Roulette, "4");
         Assert.True(Until(() => GameObject.Find("Table/Rebet") != null && PlayerPrefs.GetString("CurrentSesssionId") != round, 30));
+        int heard = player.LiveBets.Count;
+        Do("click Chips/500");
         Do("click Rebet");
         Frames(2);
-        Assert.StartsWith(Board(4800, 100), Scores);
+        Assert.StartsWith(Board(4600, 200), Scores);
         Assert.Equal("Amount: 100", Do("show SingleNumber/17/Chip"));
+        Assert.True(Until(() => player.LiveBets.Count == heard + 2));
+        Assert.Equal(new[] { 100, 100 }, player.LiveBets.Skip(heard).Select(b => b.coins));
     }
 
     [Fact]
