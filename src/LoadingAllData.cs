@@ -74,7 +74,7 @@ public class LoadingAllData : MonoBehaviour
             {
                 case SelectedGame.roulette:
                     // Roulette opens only after both the session id and the last-ten reply have
-                    // arrived; if either is still null the coroutine ends and nothing reloads it.
+                    // arrived; while either is still null the check runs again after the wait.
                     if (CurrentsessionId != null && temp10numb != null)
                     {
                         Debug.Log("Move To GamePlay...................................in loading");
@@ -82,12 +82,12 @@ public class LoadingAllData : MonoBehaviour
                         SceneManager.LoadSceneAsync("MobileGamePlay");
 
                     }
+                    else
+                        StartCoroutine(LoadFunction());
                     break;
                 case SelectedGame.CrownAndAnchor:
-                    // Listeners are removed before checking WinningNumber, so a
-                    // PlayerGameInfoOfCrownAnchor reply sent from the else branch has no handler
-                    // here.
-                    UnregisterSFSSceneCallbacks();
+                    // Listeners are removed only when the scene is left, so the reply to a
+                    // PlayerGameInfoOfCrownAnchor sent from the else branch is still handled.
                     Debug.Log("Winning nUmber lnght " + GameModel.WinningNumber.Length + " WinningNumber " + GameModel.WinningNumber);
                     // CheckConnection cleared WinningNumber to empty, so a non-empty value means
                     // the player info reply has already been applied.
@@ -100,12 +100,14 @@ public class LoadingAllData : MonoBehaviour
                             GameModel.WinningNumber = GameModel.LastWinningNumbrs[0];
                         }
                         Debug.Log("go for crown and anchor game play");
+                        UnregisterSFSSceneCallbacks();
                         SceneManager.LoadSceneAsync("Crown&AnchorGamePlay");
                     }
                     else
                     {
                         Debug.Log("Waiting for the response in loading................................!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
                         PlayerGameInfoOfCrownAnchor();
+                        StartCoroutine(LoadFunction());
                     }
                     break;
                 case SelectedGame.MagicalCompass:
@@ -247,8 +249,6 @@ public class LoadingAllData : MonoBehaviour
         {
             ServerConnection.server.UnregisterSFSSceneCallbacks();
         }
-        // Update calls this on every frame while offline, so the load can be requested more than
-        // once.
         Application.LoadLevel("GameSelection");
 
 
@@ -929,6 +929,7 @@ public class LoadingAllData : MonoBehaviour
         if (!InternetAvailability.mInternetAvailability.IsInternetAvailable)
         {
             InternetNotAwailable();
+            enabled = false;                // leaving the scene: once is enough
         }
     }
 

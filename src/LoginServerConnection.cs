@@ -678,6 +678,9 @@ public class LoginServerConnection : MonoBehaviour
         {
             sfs.RemoveAllEventListeners();
         }
+        ShowMessage();
+        LoginMessage.text = (string)e.Params["errorMessage"];
+        StartReloadCounter = true;                  // the Login scene starts again, as after a refused login
     }
 
     private void OnExtensionResponse(BaseEvent e)
@@ -699,8 +702,8 @@ public class LoginServerConnection : MonoBehaviour
                 LoginScreen.Instance.OnValidateText(responseData.GetUtfString("ForgotPassword"));
 
                 IsGuestLogin = false;
-                sfs.Disconnect();
                 sfs.Send(new LogoutRequest());
+                sfs.Disconnect();
 
                 if(responseData.GetUtfString("ForgotPassword") == "Your password has been sent to your mail id.Please check!")
                 {
@@ -799,7 +802,7 @@ public class LoginServerConnection : MonoBehaviour
         switch (message)
         {
             case "User Login Successfully.":
-                appVersion = float.Parse(responseData.GetUtfString("app_version"));
+                appVersion = float.Parse(responseData.GetUtfString("app_version"), System.Globalization.CultureInfo.InvariantCulture);
                 url = responseData.GetUtfString("app_url");
 
                 Debug.Log("Download" + url);

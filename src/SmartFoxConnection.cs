@@ -50,7 +50,7 @@ public class SmartFoxConnection : MonoBehaviour {
 	/// </summary>
 	public static void OnApplicationQuit()
 	{
-		if (smartFox.IsConnected)
+		if (smartFox != null && smartFox.IsConnected)
 		{
 			smartFox.Disconnect();
 		}

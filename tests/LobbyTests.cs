@@ -19,6 +19,22 @@ public class LobbyTests : Online
         Assert.StartsWith("S", PlayerPrefs.GetString("CurrentSesssionId"));
     }
 
+    [Theory]
+    [InlineData("Roulette", "CurrentGameSessionId", "MobileGamePlay")]
+    [InlineData("CrownAndAnchor", "PlayerGameInfoOfCrownAnchor", "Crown&AnchorGamePlay")]
+    public void AReplyThatComesAfterTheLoadingWaitStillLeadsToTheTable(string button, string late, string table)
+    {
+        ToLobby();
+        bool holding = true;
+        server.Holding = cmd => holding && cmd == late;
+        Do("click " + button);
+        Assert.True(Until(() => InScene("Loading")));
+        float start = Time.time;
+        Assert.True(Until(() => Time.time > start + 6));
+        holding = false;
+        Assert.True(Until(() => InScene(table), 15));
+    }
+
     void OpenShop()
     {
         Do("click BuyChips");

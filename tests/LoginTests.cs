@@ -7,7 +7,10 @@ public class LoginTests : Online
     [Fact]
     public void SigningInLoadsTheGamesAndTheBalanceThenTheLobby()
     {
-        ToLobby(7500);
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { ToLobby(7500); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         Assert.Equal(7500, GameModel.mTotalCoin);
         Assert.Equal(new[] { "roulette", "CrownAndAnchor", "MagicalCompass" }, GameModel.GameList.Keys);
         Assert.Equal("GW00300042", StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey));

@@ -175,6 +175,7 @@ namespace GameServer
                             case "ext":
                                 string cmd = message.GetUtfString("cmd");
                                 ISFSObject answer;
+                                while (Holding?.Invoke(cmd) == true) Thread.Sleep(10);
                                 lock (state) answer = Answer(cmd, message.GetSFSObject("params"));
                                 if (answer == null) continue;
                                 reply.PutUtfString("t", "ext");
@@ -192,6 +193,9 @@ namespace GameServer
         }
 
         // ---- the extension commands ------------------------------------------------------
+
+        /// <summary>While this is true for a command, its answer and those after it wait (tests use it to make a reply late).</summary>
+        public Func<string, bool> Holding;
 
         /// <summary>Every extension command heard, in order (for tests).</summary>
         public readonly System.Collections.Concurrent.ConcurrentQueue<(string cmd, ISFSObject request)> Heard = new System.Collections.Concurrent.ConcurrentQueue<(string, ISFSObject)>();
