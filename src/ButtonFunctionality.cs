@@ -1130,7 +1130,7 @@ public class ButtonFunctionality : MonoBehaviour
         if (InternetAvailability.mInternetAvailability.IsInternetAvailable)
         {
             sessionIdOfLastBet = PlayerPrefs.GetString("CurrentSesssionId");
-            SoundHandler.GetComponent<SoundManager>().PlaySound("TakeSound");                   // Play Take Button Click Sound
+            SoundHandler.GetComponent<SoundManager>().PlayTakeSound();                          // Play Take Button Click Sound
             FunRouletteGameScript.fun.Gameplaymessage("Demo");                                  //  Play Demo text show in message
             if (FunRouletteGameScript.fun.IsNumberHeighlighting)
             {

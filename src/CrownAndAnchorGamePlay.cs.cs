@@ -119,7 +119,7 @@ public class CrownAndAnchorGamePlay : MonoBehaviour
                 OnClickRebetButton();
             }
         }
-        if (Input.GetKeyDown(KeyCode.Q)||Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Q)||Input.GetKeyDown(KeyCode.Escape))
         {
             OnclickQuitButton();
         }

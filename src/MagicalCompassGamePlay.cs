@@ -38,7 +38,7 @@ public class MagicalCompassGamePlay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-        if(Input.GetKeyDown(KeyCode.Q)|| Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Q)|| Input.GetKeyDown(KeyCode.Escape))
         {
             OnclickQuitButton();
         }

@@ -37,6 +37,7 @@ public class ServerConnection : MonoBehaviour
     PlayerGameInfoDelegate PlayerGameInfoCallback;
 
     public bool connectionproblem = false;
+    bool IsCreditsValidityResent;
 
     public string COMMAND_KEY = "COMMAND_KEY";
     public string COMMAND_SINGLE_NUMBER = "COMMAND_SINGLE_NUMBER";
@@ -234,6 +235,7 @@ public class ServerConnection : MonoBehaviour
             case SelectedGame.CrownAndAnchor:
                 break;
         }
+        SmartFoxConnection.OnApplicationQuit();                 // the dropped connection is closed, not left open
         SmartFoxConnection.Connection = null;
         server.UnregisterSFSSceneCallbacks();
         GameModel.mSelectedGame = SelectedGame.None;
@@ -910,6 +912,7 @@ public class ServerConnection : MonoBehaviour
                     }
                     if (dataObj.GetUtfString("dbResult") == "true")
                     {
+                        IsCreditsValidityResent = false;
                         try
                         {
                             Debug.Log("Got Response of CheckAndUpdateUserCreditsValidity : " + dataObj.GetUtfString("updationMessage"));
@@ -989,7 +992,11 @@ public class ServerConnection : MonoBehaviour
                     }
                     else
                     {
-                        UpdateUserDetailsOnServer(string.Empty, string.Empty);
+                        if (!IsCreditsValidityResent)               // a refused check is sent again once, not without end
+                        {
+                            IsCreditsValidityResent = true;
+                            UpdateUserDetailsOnServer(string.Empty, string.Empty);
+                        }
                         UnityEngine.Debug.Log("Quit Reason in CheckAndUpdateUserCreditsValidity  " + dataObj.GetUtfString("updationMessage"));
                     }
                     #endregion

@@ -74,7 +74,7 @@ public class TakeFunctionality : MonoBehaviour
                     {
                         BetRebetFunctionality.mBetRebetFunctionality.BetAndReButtonState(BetRebetFunctionality.mBetRebetFunctionality.ReBetButton, true, true);
                     }
-                    SoundHandler.GetComponent<SoundManager>().PlaySound("TakeSound");
+                    SoundHandler.GetComponent<SoundManager>().PlayTakeSound();
                     WinningAmt = winningAmt;
                     CurrentAmt = currentAmt;
                     // The button is disabled before the count-up so it can't be taken twice.

@@ -102,6 +102,18 @@ public class RouletteTests : Online
     }
 
     [Fact]
+    public void ACreditCheckTheServerRefusesIsSentAgainOnlyOnce()
+    {
+        Enter(second: 45);
+        Bet(100, "SingleNumber/17");
+        PlayerPrefs.SetString("USERNAME", StringEncryption.Encrypt("GW00399999", StringEncryption.mDefaultKey));
+        Do("click Bet");
+        int Checks() => server.Heard.Count(h => h.cmd == "CheckAndUpdateUserCreditsValidity");
+        Assert.False(Until(() => Checks() > 2, 2));
+        Assert.Equal(2, Checks());
+    }
+
+    [Fact]
     public void ALostRoundClearsTheChipsAndOffersRebet()
     {
         Enter(second: 45);
