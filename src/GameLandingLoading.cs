@@ -60,6 +60,14 @@ public class GameLandingLoading : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        if (sfs == null)
+            return;
+        sfs.RemoveEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
+        sfs.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnExtensionResponse);
+    }
+
     void Update () 
 	{
 		if (sfs != null)

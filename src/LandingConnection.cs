@@ -66,7 +66,7 @@ public class LandingConnection : MonoBehaviour
 		{
 			Debug.Log("Successfuly Connected");
 
-			OnLogin(e);
+			sfs.Send(new LoginRequest("demo_user", string.Empty, ZoneName));//Name of your Zone; the requests follow in OnLogin
 		}
 		else 
 		{
@@ -79,12 +79,11 @@ public class LandingConnection : MonoBehaviour
 	//To Login
     void OnLogin(BaseEvent e)
     {
-        sfs.Send(new LoginRequest("demo_user", string.Empty, ZoneName));//Name of your Zone
-
 		Debug.Log(e.Params["user"]);
 		UserDetails ();
 		GetNewId ();
-        UserRegistration();
+        if (RegistrationScript.register.pincodeValue != null)      // only a form filled in before the login
+            UserRegistration();
     }
 
 	public void WinningNoRoulete()
@@ -186,7 +185,8 @@ public class LandingConnection : MonoBehaviour
 				break;
 			case "sec":
 				time = dataFromServer.GetInt ("sec");
-				FunRouletteGameScript.fun.gameTime = time;
+				if (FunRouletteGameScript.fun != null)        // only while a roulette table is open
+					FunRouletteGameScript.fun.gameTime = time;
 				break;
 			case "ten_dataForRullet":
 				arr = dataFromServer.GetUtfString ("last10DataRult");

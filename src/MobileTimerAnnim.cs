@@ -20,7 +20,9 @@ public class MobileTimerAnnim : MonoBehaviour
         Debug.Log("Play annimation for time " + AnnimationTime );
 
         // Started by name so StopCoroutine can stop it by name; calling this again while running
-        // starts a second blinking loop.
+        // restarts the blinking for the new time.
+        StopCoroutine("StartAnnim");
+        CancelInvoke("StopAnnimation");
         StartCoroutine("StartAnnim");
         Invoke("StopAnnimation", AnnimationTime);
     }

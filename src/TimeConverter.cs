@@ -13,7 +13,7 @@ public class TimeConverter : MonoBehaviour {
 		
 		DateTime dtTime = date + (DateTime.Now - DateTime.UtcNow);
 		
-		string strDateLine = dtTime.ToString("dd-MM-yyyy hh:mm");
+		string strDateLine = dtTime.ToString("dd-MM-yyyy HH:mm");
 		
 		
 		return strDateLine;

@@ -20,6 +20,7 @@ public class LandingTests : Online
             Do("type " + field);
         Do("click Register");
         Assert.True(Until(() => server.Find("GW00300001") != null));
+        Assert.Single(server.Heard, h => h.cmd == "UserRegistration");
         Assert.Equal(("Zed", "zed@example.com", "5550100"), (server.Find("GW00300001").Name, server.Find("GW00300001").Email, server.Find("GW00300001").Phone));
 
         server.SetNextResult(Server.Roulette, "21");

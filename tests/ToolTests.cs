@@ -29,7 +29,7 @@ public class ToolTests : Play
     public void TimesConvertToTheLocalZoneAndToMillisecondsSinceTheEpoch()
     {
         DateTime local = new DateTime(2020, 1, 2, 15, 4, 0) + (DateTime.Now - DateTime.UtcNow);
-        Assert.Equal(local.ToString("dd-MM-yyyy hh:mm"), TimeConverter.ConvertUtcToCurrentTimeZone("2020-01-02 15:04"));
+        Assert.Equal(local.ToString("dd-MM-yyyy HH:mm"), TimeConverter.ConvertUtcToCurrentTimeZone("2020-01-02 15:04"));
         long before = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         long now = new DateTime(1999, 1, 1).currentTimeMillis();
         Assert.InRange(now, before, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());

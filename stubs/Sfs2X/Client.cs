@@ -32,6 +32,7 @@ namespace Sfs2X
         }
 
         public void RemoveAllEventListeners() => listeners.Clear();
+        public void RemoveEventListener(string eventType, EventListenerDelegate listener) { if (listeners.TryGetValue(eventType, out var list)) list.Remove(listener); }
 
         /// <summary>Connects in the background; CONNECTION tells how it went.</summary>
         public void Connect(string host, int port)
