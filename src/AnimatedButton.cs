@@ -62,9 +62,8 @@ public class AnimatedButton : MonoBehaviour
 				StartCoroutine (FlipText ());
 			}
 
-			// Counts fixed timestep rather than frame time, so the interval drifts whenever frame
-			// time differs from it.
-			ElapsedTimeTextFlipLoop += Time.fixedDeltaTime;
+			// Counts frame time, so a flip comes every second at any frame rate.
+			ElapsedTimeTextFlipLoop += Time.deltaTime;
 			yield return null;
 		}
 	}
@@ -73,12 +72,12 @@ public class AnimatedButton : MonoBehaviour
 	{
 		Quaternion fromAngle = ButtonTitle.transform.rotation;
 		Quaternion toAngle = Quaternion.Euler (ButtonTitle.transform.eulerAngles + new Vector3 (180, 0, 0));
-		// A flip lasts about 0.3 s worth of fixed steps; a new flip can start before the last one
-		// ends if frames run long.
-		for (float t = 0f; t < 1f; t += Time.fixedDeltaTime / .3f) {
+		// A flip lasts 0.3 s and ends exactly on the target angle.
+		for (float t = 0f; t < 1f; t += Time.deltaTime / .3f) {
 			ButtonTitle.transform.rotation = Quaternion.Lerp (fromAngle, toAngle, t);
 
 			yield return null;
 		}
+		ButtonTitle.transform.rotation = toAngle;
 	}
 }

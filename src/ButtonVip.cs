@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 /// <summary>
-/// Periodically spins the crown image one full turn.
+/// Periodically spins the crown image one full turn while it grows and shrinks back.
 /// </summary>
 public class ButtonVip : MonoBehaviour
 {
@@ -36,7 +36,7 @@ public class ButtonVip : MonoBehaviour
                 ElapsedTime = 0;
                 this.StartCoroutine(rotateAndScaleImageEffect(ImageCrown.gameObject));
             }
-            ElapsedTime += Time.fixedDeltaTime;
+            ElapsedTime += Time.deltaTime;
             yield return null;
         }
     }
@@ -63,6 +63,7 @@ public class ButtonVip : MonoBehaviour
                 endScale = new Vector3(1f, 1f, 1f);
             }
             obj.transform.eulerAngles = new Vector3(obj.transform.eulerAngles.x, obj.transform.eulerAngles.y, zRotation);
+            obj.transform.localScale = finalScale;
             yield return null;
         }
     }

@@ -32,7 +32,9 @@ public class BuyChips : MonoBehaviour
 	/// </summary>
 	public void ShowItems(ArrayList ArrInAppItems)
 	{
-		// DetachChildren only unparents the old items; they remain in the scene.
+		// The old items are destroyed, and unparented at once so the new list starts empty.
+		foreach (Transform OldItem in ScrollContentView.transform)
+			Destroy (OldItem.gameObject);
 		ScrollContentView.transform.DetachChildren ();
 
 		ArrItems = ArrInAppItems;

@@ -85,6 +85,7 @@ public class RestClient : MonoBehaviour
             Debug.Log("WWW Error: " + www.error);
             FailureDelegate(www.error);
         }
+        www.Dispose();
     }
 
     // Update is called once per frame

@@ -204,7 +204,7 @@ namespace UnityEngine
     /// A real HTTP request through HttpClient: GET, or a form POST; done when the answer or the failure is in.
     /// A host off this machine fails at once, as on an offline device, and nothing is sent.
     /// </summary>
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<(string text, string error)> request;
@@ -237,6 +237,8 @@ namespace UnityEngine
         public bool isDone => request.IsCompleted;
         public string text => isDone ? request.Result.text : "";
         public string error => isDone ? request.Result.error : null;
+        /// <summary>Nothing is held once the answer is in.</summary>
+        public void Dispose() { }
     }
 
     public static class GUI
