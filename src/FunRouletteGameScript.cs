@@ -1,6 +1,3 @@
-using System.Resources;
-using System.Security;
-
 using UnityEngine;
 using System.Collections;
 
@@ -69,8 +66,6 @@ public class FunRouletteGameScript : MonoBehaviour
 	int i;
 
 	bool trackMainBall = false;
-	
-	private static Dictionary<string, int> dc;
 
 	private void OnEnable()
 	{
@@ -110,8 +105,7 @@ public class FunRouletteGameScript : MonoBehaviour
 		ServerConnection.server.GetTime((result) =>
 		{
 			Debug.Log("ServerTimer!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
-			int time = PlayerPrefs.GetInt("ServerTime");
-			gameServerTime = time;
+			gameServerTime = PlayerPrefs.GetInt("ServerTime");
 			IsTimeLoaded = true;
 		});
 		InternetAvailability.mInternetAvailability.InternetCheck();
@@ -137,7 +131,7 @@ public class FunRouletteGameScript : MonoBehaviour
 		if (!NoBet)
 		{
 			// Past 49 seconds betting closes once per round; NoBet keeps the sound and button
-			// change from repeating every step until Condition1 clears it.
+			// change from repeating every step until RequestWinningNumber clears it.
 			if (gameTime > 49)
 			{
 				ButtonFunctionality.button.clearButton.GetComponent<Button>().interactable = false;
@@ -160,8 +154,8 @@ public class FunRouletteGameScript : MonoBehaviour
 				if (gameTime > 49)
 				{
 
-					// The table collider is turned off by Condition4 after a result, so this block
-					// runs once per round, on the first step past 49 seconds.
+					// The table collider is turned off by EndWinningNumber after a result, so this
+					// block runs once per round, on the first step past 49 seconds.
 					if (mainTable.GetComponent<BoxCollider>().enabled == false)
 					{
 						requestforwinnmb = false;
@@ -225,19 +219,20 @@ public class FunRouletteGameScript : MonoBehaviour
 					}
 				}
 
-				// Only after the take animation has ended is the server number applied; Condition2
-				// moves the ball on each step until Condition4 clears the flag two steps later.
+				// Only after the take animation has ended is the server number applied;
+				// ShowBallOnWinningNumber moves the ball on each step until EndWinningNumber clears
+				// the flag two steps later.
 				if (ButtonFunctionality.button.IsPlayingTakeAnnim == false && IsNumbComeFromServer == true)
 				{
-					Condition2();
+					ShowBallOnWinningNumber();
 
 					if (NumberHeighlight == false && IsNumbComeFromServer == true)
 					{
-						Condition3();
+						MarkNumberHighlighted();
 					}
 					if (NumberHeighlight == true)
 					{
-						Condition4();
+						EndWinningNumber();
 
 					}
 				}
@@ -258,21 +253,21 @@ public class FunRouletteGameScript : MonoBehaviour
 	/// <summary>
 	/// Clearing NoBet here lets the next round close betting again once it passes 49 seconds.
 	/// </summary>
-	public void Condition1()        //FOR GETTING NUMBER FROM SERVER 
+	public void RequestWinningNumber()
 	{
 		NoBet = false;
 		requestforwinnmb = true;
 		ServerConnection.server.WinningNoOfGame(1);
 		ServerConnection.server.GetLastTenNumbers(1);
 	}
-	public void Condition2()
+	public void ShowBallOnWinningNumber()
 	{
 		InternetAvailability.mInternetAvailability.InternetCheck();
 		if (InternetAvailability.mInternetAvailability.IsInternetAvailable)
 		{
 			winnumber = ServerConnection.server.WinningNumber;
 			BallComes(winnumber);
-			Debug.Log("Condition2 number comeeeeeeeeeee!!!!!!!!!!!!!!!!!!!!");
+			Debug.Log("ShowBallOnWinningNumber number comeeeeeeeeeee!!!!!!!!!!!!!!!!!!!!");
 		}
 		else
 		{
@@ -282,17 +277,17 @@ public class FunRouletteGameScript : MonoBehaviour
 
 
 	}
-	public void Condition3()
+	public void MarkNumberHighlighted()
 	{
-		Debug.Log("Condition3 NumberHeighlight!!!!!!!!!!!!!!!!!!!!");
+		Debug.Log("MarkNumberHighlighted NumberHeighlight!!!!!!!!!!!!!!!!!!!!");
 		NumberHeighlight = true;
 	}
 
-	public void Condition4()
+	public void EndWinningNumber()
 	{
 		if (InternetAvailability.mInternetAvailability.IsInternetAvailable)
 		{
-			Debug.Log("Condition4!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
+			Debug.Log("EndWinningNumber!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
 			IsNumbComeFromServer = false;
 			mainTable.GetComponent<BoxCollider>().enabled = false;
 			NumberHeighlight = false;
@@ -354,7 +349,7 @@ public class FunRouletteGameScript : MonoBehaviour
 			Debug.Log("Time Over !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
 			ButtonFunctionality.button.count = 0;
 			ButtonFunctionality.button.Spin();
-			Condition1();
+			RequestWinningNumber();
 		}
 		if (!stopgameTime)
 		{
@@ -406,8 +401,8 @@ public class FunRouletteGameScript : MonoBehaviour
 
 		if (ButtonFunctionality.button.StopTimerAnnimation)
 		{
-			gameTextTime.text = Mathf.FloorToInt(0).ToString();
-			TimerImage.sprite = sprites[Mathf.FloorToInt(sprites.Length - 1)];
+			gameTextTime.text = "0";
+			TimerImage.sprite = sprites[sprites.Length - 1];
 		}
 		else if (ShowTimer)
 		{
@@ -417,8 +412,8 @@ public class FunRouletteGameScript : MonoBehaviour
 		else
 		{
 			Debug.Log("ShowTimer!!!!!!!!!!!!!!!!!!!!!!" + ShowTimer);
-			gameTextTime.text = Mathf.FloorToInt(0).ToString();
-			TimerImage.sprite = sprites[Mathf.FloorToInt(sprites.Length - 1)];
+			gameTextTime.text = "0";
+			TimerImage.sprite = sprites[sprites.Length - 1];
 		}
 
 	}
@@ -429,10 +424,8 @@ public class FunRouletteGameScript : MonoBehaviour
 	void TimerAnnimation_OnDisableTakebtn()
 	{
 
-
-		float rotateCounterTime = (60 - gameTime);
 		TimerImage.sprite = sprites[Mathf.FloorToInt(gameTime)];
-		gameTextTime.text = Mathf.FloorToInt(rotateCounterTime).ToString();
+		gameTextTime.text = Mathf.FloorToInt(60 - gameTime).ToString();
 	}
 
 	public bool IsNumbComeFromServer
@@ -736,19 +729,13 @@ public class FunRouletteGameScript : MonoBehaviour
 			t += Time.deltaTime;
 			yield return null;
 		}
-		if (View.name == "Mobile")
-		{
-		}
-		else
+		if (View.name != "Mobile")
 		{
 			// Without a snap, the helper is moved toward the ball over 6 seconds, with the lerp
 			// factor growing from 0 to 1.
 			print("did not snap in " + TimeToTravel + " seconds, force snapping");
 
 			t = 0;
-			if(View.name == "Mobile")
-			TimeToTravel = 8;
-			else
 			TimeToTravel = 6;
 			while (t < TimeToTravel)
 			{
@@ -813,7 +800,7 @@ public class FunRouletteGameScript : MonoBehaviour
 		}
 		// The demo and time-over texts never show in the notification bar; an unknown key shows an
 		// empty bar.
-		if (msg != " Not in Game " && msg != " Time Over ! " && msg != " Time Over ! ")
+		if (msg != " Not in Game " && msg != " Time Over ! ")
 		{
 			ShowNotificationBar(msg);
 		}
