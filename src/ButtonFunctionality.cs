@@ -1421,25 +1421,25 @@ public class ButtonFunctionality : MonoBehaviour
         bool CanPlaceBet = false;
         switch (Constants.GamePLay)
         {
-            case "GamePlay_PlayNow":
+            case Constants.GamePlay_PlayNow:
                 if (GameModel.mTotalBetCoin <= 50000 && GameModel.mTotalBetCoin + GameModel.mSelectedCoin <= 50000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 50000 Bet Is Allowed"));
                 break;
-            case "GamePlay_500":
+            case Constants.GamePlay_500:
                 if (GameModel.mTotalBetCoin <= 100000 && GameModel.mTotalBetCoin + GameModel.mSelectedCoin <= 100000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 100000 Bet Is Allowed"));
                 break;
-            case "GamePlay_2000":
+            case Constants.GamePlay_2000:
                 if (GameModel.mTotalBetCoin <= 200000 && GameModel.mTotalBetCoin + GameModel.mSelectedCoin <= 200000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 200000 Bet Is Allowed"));
                 break;
-            case "GamePlay_5000":
+            case Constants.GamePlay_5000:
                 if (GameModel.mTotalBetCoin <= 300000 && GameModel.mTotalBetCoin + GameModel.mSelectedCoin <= 300000)
                     CanPlaceBet = true;
                 else
@@ -1458,25 +1458,25 @@ public class ButtonFunctionality : MonoBehaviour
         bool CanPlaceBet = false;
         switch (Constants.GamePLay)
         {
-            case "GamePlay_PlayNow":
+            case Constants.GamePlay_PlayNow:
                 if (Total <= 50000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 50000 Bet Is Allowed"));
                 break;
-            case "GamePlay_500":
+            case Constants.GamePlay_500:
                 if (Total <= 100000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 100000 Bet Is Allowed"));
                 break;
-            case "GamePlay_2000":
+            case Constants.GamePlay_2000:
                 if (Total <= 200000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 200000 Bet Is Allowed"));
                 break;
-            case "GamePlay_5000":
+            case Constants.GamePlay_5000:
                 if (Total <= 300000)
                     CanPlaceBet = true;
                 else
@@ -1496,25 +1496,25 @@ public class ButtonFunctionality : MonoBehaviour
         bool CanPlaceBet = false;
         switch (Constants.GamePLay)
         {
-            case "GamePlay_PlayNow":
+            case Constants.GamePlay_PlayNow:
                 if (Total <= 5000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 5000 Bet Is Allowed"));
                 break;
-            case "GamePlay_500":
+            case Constants.GamePlay_500:
                 if (Total <= 10000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 10000 Bet Is Allowed"));
                 break;
-            case "GamePlay_2000":
+            case Constants.GamePlay_2000:
                 if (Total <= 50000)
                     CanPlaceBet = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Maximum 50000 Bet Is Allowed"));
                 break;
-            case "GamePlay_5000":
+            case Constants.GamePlay_5000:
                 if (Total <= 100000)
                     CanPlaceBet = true;
                 else
@@ -1534,25 +1534,25 @@ public class ButtonFunctionality : MonoBehaviour
         bool CanPlace = false;
         switch (Constants.GamePLay)
         {
-            case "GamePlay_PlayNow":
+            case Constants.GamePlay_PlayNow:
                 if (Total >= 10)
                     CanPlace = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Minimum 10 Bet Is Allowed"));
                 break;
-            case "GamePlay_500":
+            case Constants.GamePlay_500:
                 if (Total >= 1000)
                     CanPlace = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Minimum 1000 Bet Is Allowed"));
                 break;
-            case "GamePlay_2000":
+            case Constants.GamePlay_2000:
                 if (Total >= 4000)
                     CanPlace = true;
                 else
                     StartCoroutine(FunRouletteGameScript.fun.BetPopupWait("Minimum 4000 Bet Is Allowed"));
                 break;
-            case "GamePlay_5000":
+            case Constants.GamePlay_5000:
                 if (Total >= 10000)
                     CanPlace = true;
                 else
@@ -1565,10 +1565,7 @@ public class ButtonFunctionality : MonoBehaviour
     IEnumerator ToggleCollider(bool IsEnable)
     {
         bool IsDone = false;
-        if (IsEnable)
-        {
-        }
-        else
+        if (!IsEnable)
         {
             while (!IsDone)
             {

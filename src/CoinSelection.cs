@@ -20,10 +20,9 @@ public class CoinSelection : MonoBehaviour {
 		{
 		
 			Debug.Log("Come Inn 22");
-			var coin = gameObject.name;
 			// The GameObject name must be the chip value as a plain integer, for example "500";
 			// any other name makes int.Parse throw and nothing below runs.
-			GameModel.mSelectedCoin = int.Parse (coin);
+			GameModel.mSelectedCoin = int.Parse (gameObject.name);
 			// Vibration and listeners only run when someone has subscribed; the selected coin is
 			// still stored either way.
 			if(OnClicked != null) {

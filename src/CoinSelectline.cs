@@ -891,7 +891,7 @@ public class CoinSelectline : MonoBehaviour
 	{
 		switch (Constants.GamePLay)
 		{
-		case "GamePlay_PlayNow":
+		case Constants.GamePlay_PlayNow:
 			// Indexes 0 to 8 hold the chips 1 to 2000 in the 22 entry layout.
 			for (int t = 0; t < 9; t++) {
 				// The chip itself is the parent of its select line, so this shows the chip while
@@ -906,7 +906,7 @@ public class CoinSelectline : MonoBehaviour
 				}	
 			}
 			break;
-		case "GamePlay_500":
+		case Constants.GamePlay_500:
 			// Indexes 6 to 14 hold the chips 500 to 6000, so index 6 is the 500 default.
 			for (int t = 6; t < 15; t++) {
 				_coinsSelectLine[t].transform.parent.gameObject.SetActive (true);
@@ -918,7 +918,7 @@ public class CoinSelectline : MonoBehaviour
 				}
 			}
 			break;
-		case "GamePlay_2000":
+		case Constants.GamePlay_2000:
 
 			// Indexes 8 to 16 hold the chips 2000 to 8000, so index 8 is the 2000 default.
 			for (int t = 8; t < 17; t++) {
@@ -931,7 +931,7 @@ public class CoinSelectline : MonoBehaviour
 				}
 			}
 			break;
-		case "GamePlay_5000":
+		case Constants.GamePlay_5000:
 
 			// Runs to the end of the array, so with 22 entries this covers indexes 13 to 21, the
 			// chips 5000 to 50000.

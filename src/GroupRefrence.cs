@@ -157,8 +157,6 @@ public class GroupRefrence : MonoBehaviour {
                         {
                             ButtonFunctionality.button.SelectedBetCoin.Remove(gameObject);
                         }
-                        // The server receives the current selected chip size, not the amount
-                        // removed above.
                         ServerConnection.server.RemoveCoinsRealTime(ServerConnection.server.COMMAND_GROUP_3, num_3, amount);
                     }
                     break;

@@ -12,7 +12,6 @@ public class ManageAndShow10Digits : MonoBehaviour
     //final 10 numbers
     public Text[] LastTenNumbers;
     public Image[] NumberBG;
-    private string[] y;
     public static ManageAndShow10Digits digits;
     private float ElapsedTime;
     private Color StartColor;
@@ -77,18 +76,18 @@ public class ManageAndShow10Digits : MonoBehaviour
                 LastTenNumbers[x].text = numbers[x].ToString();
                 if (numbers[x] == 0)
                 {
-                    LastTenNumbers[x].gameObject.GetComponent<Text>().color = Color.green;
+                    LastTenNumbers[x].color = Color.green;
                     // Zero and red share the 0.32 x offset; only the yellow branch uses -0.083.
                     LastTenNumbers[x].gameObject.transform.localPosition = new Vector3(0.32f, LastTenNumbers[x].gameObject.transform.localPosition.y, LastTenNumbers[x].gameObject.transform.localPosition.z);
                 }
                 else if (numbers[x] == 1 || numbers[x] == 3 || numbers[x] == 5 || numbers[x] == 7 || numbers[x] == 9 || numbers[x] == 12 || numbers[x] == 14 || numbers[x] == 16 || numbers[x] == 18 || numbers[x] == 19 || numbers[x] == 21 || numbers[x] == 23 || numbers[x] == 25 || numbers[x] == 27 || numbers[x] == 30 || numbers[x] == 32 || numbers[x] == 34 || numbers[x] == 36)
                 {
-                    LastTenNumbers[x].gameObject.GetComponent<Text>().color = Color.red;
+                    LastTenNumbers[x].color = Color.red;
                     LastTenNumbers[x].gameObject.transform.localPosition = new Vector3(0.32f, LastTenNumbers[x].gameObject.transform.localPosition.y, LastTenNumbers[x].gameObject.transform.localPosition.z);
                 }
                 else
                 {
-                    LastTenNumbers[x].gameObject.GetComponent<Text>().color = Color.yellow;
+                    LastTenNumbers[x].color = Color.yellow;
                     LastTenNumbers[x].gameObject.transform.localPosition = new Vector3(-0.083f, LastTenNumbers[x].gameObject.transform.localPosition.y, LastTenNumbers[x].gameObject.transform.localPosition.z);
                 }
             }

@@ -26,7 +26,7 @@ public class wheel : MonoBehaviour
         if (FunRouletteGameScript.fun.winnumber != 0)
         {
             GameObject obj = GameObject.FindGameObjectWithTag(FunRouletteGameScript.fun.winnumber.ToString());
-            int mask;
+            int slot;
             // The label under the tagged object picks the slot: Black lands in slot 0 or 2,
             // anything else in slot 1 or 3, keeping colours alternating along the strip.
             if (obj.transform.GetChild(0).gameObject.GetComponent<Text>().text == "Black")
@@ -34,11 +34,11 @@ public class wheel : MonoBehaviour
                 int randBlack = Random.Range(0, 2);
                 if (randBlack == 0)
                 {
-                    mask = 0;
+                    slot = 0;
                 }
                 else
                 {
-                    mask = 2;
+                    slot = 2;
                 }
             }
             else
@@ -46,15 +46,15 @@ public class wheel : MonoBehaviour
                 int randRed = Random.Range(0, 2);
                 if (randRed == 0)
                 {
-                    mask = 1;
+                    slot = 1;
                 }
                 else
                 {
-                    mask = 3;
+                    slot = 3;
                 }
             }
             int startindex = 0;
-            int endendex = 3;
+            int endIndex = 3;
             int increment = 0;
             int decrement = 0;
             // Every matching entry in number redraws the strip, so a duplicated value leaves the
@@ -68,15 +68,15 @@ public class wheel : MonoBehaviour
                         ball[j].SetActive(false);
                     }
                     Debug.Log("number!!!!!!!!!!!!!!!" + FunRouletteGameScript.fun.winnumber);
-                    numbertext[mask].text = string.Empty + FunRouletteGameScript.fun.winnumber;
-                    ball[mask].SetActive(true);
+                    numbertext[slot].text = string.Empty + FunRouletteGameScript.fun.winnumber;
+                    ball[slot].SetActive(true);
                     // Slots after the winner count up to index 3 and slots before it count down to
-                    // 0; with mask 1, one slot is filled before and two after.
-                    increment = endendex - mask;
-                    decrement = mask - startindex;
+                    // 0; with slot 1, one slot is filled before and two after.
+                    increment = endIndex - slot;
+                    decrement = slot - startindex;
                     int a = i;
                     int b = i;
-                    for (int k = mask + 1; k < mask + increment + 1; k++)
+                    for (int k = slot + 1; k < slot + increment + 1; k++)
                     {
                         a++;
                         // Wraps around the ring, so the winner at the last index shows number[0]
@@ -87,7 +87,7 @@ public class wheel : MonoBehaviour
                         }
                         numbertext[k].text = string.Empty + number[a];
                     }
-                    for (int k = mask - 1; k >= 0; k--)
+                    for (int k = slot - 1; k >= 0; k--)
                     {
                         b--;
                         if (b < 0)
