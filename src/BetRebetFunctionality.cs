@@ -183,22 +183,20 @@ public class BetRebetFunctionality : MonoBehaviour {
 		try{
 			if (pressAble) {
 				Color tempcolor;
-				tempcolor = new Color ();
 				ColorUtility.TryParseHtmlString ("#59238c",out tempcolor);
 
 				myButton.transform.GetChild (0).gameObject.GetComponent<Text> ().color = tempcolor;
 				myButton.image.sprite = NonPressedImage;
 				myButton.interactable = pressAble;
-				myButton.transform.gameObject.SetActive (buttonVisible);
+				myButton.gameObject.SetActive (buttonVisible);
 			} else {
 				Color ctempcolor;
-				ctempcolor = new Color ();
 				ColorUtility.TryParseHtmlString ("#fffc00",out ctempcolor);
 				
 				myButton.transform.GetChild (0).gameObject.GetComponent<Text> ().color = ctempcolor;
 				myButton.image.sprite = PrssedBtnImage;
 				myButton.interactable = pressAble;
-				myButton.transform.gameObject.SetActive (buttonVisible);
+				myButton.gameObject.SetActive (buttonVisible);
 			}
 		}catch(Exception )
 		{

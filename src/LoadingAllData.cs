@@ -266,7 +266,7 @@ public class LoadingAllData : MonoBehaviour
     /// <summary>
     /// Time invoke
     /// </summary>
-    public void _InvokeSession()
+    public void StartPinging()
     {
         // First ping is sent at once, then every 180 seconds until the object is destroyed or
         // CancelInvoke is called.

@@ -154,7 +154,7 @@ public class LoginServerConnection : MonoBehaviour
         EstablishConnection();
     }
 
-    public void _InvokeSession()
+    public void StartPinging()
     {
         InvokeRepeating("PingServer", 0f, 180.0f);
     }
@@ -595,7 +595,7 @@ public class LoginServerConnection : MonoBehaviour
         {
             Debug.Log("Successfuly Logged as guest");
 
-            _InvokeSession();
+            StartPinging();
             IsGuestLogin = true;
             if (ForgotPass) ForgetPassword();
             else if (UserInfo != null) SendRegistrationRequest();
@@ -631,7 +631,7 @@ public class LoginServerConnection : MonoBehaviour
                     PlayerPrefs.SetInt("PlayerProfilePicIndex", 1);
                 }
               PlayerPrefs.Save();
-                _InvokeSession();
+                StartPinging();
 
                 
                 Application.LoadLevel("Loading");

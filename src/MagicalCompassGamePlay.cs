@@ -13,7 +13,7 @@ public class MagicalCompassGamePlay : MonoBehaviour {
     /// Latches the once-per-round request for time, winning number and last ten numbers; set above
     /// 58 and cleared between 40 and 41, so one request goes out per cycle.
     /// </summary>
-    private bool RqstFrWinningNmbr_LastData_Tmr;
+    private bool IsRoundDataRequested;
     // Use this for initialization
     void Start ()
     {
@@ -69,9 +69,9 @@ public class MagicalCompassGamePlay : MonoBehaviour {
         }
         // Fires once when the countdown passes 58; without the latch these three server requests
         // would repeat every frame.
-        if(!RqstFrWinningNmbr_LastData_Tmr && Timer.mTimer.StartingTime > 58)
+        if(!IsRoundDataRequested && Timer.mTimer.StartingTime > 58)
         {
-            RqstFrWinningNmbr_LastData_Tmr = true;
+            IsRoundDataRequested = true;
             Debug.Log("ServerTimer!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
             ServerConnection.server.GetTime();
             ServerConnection.server.WinningNoOfGame(GameModel.GameList[GameModel.mSelectedGame.ToString()]);
@@ -96,7 +96,7 @@ public class MagicalCompassGamePlay : MonoBehaviour {
         }
         if(Timer.mTimer.StartingTime > 40 && Timer.mTimer.StartingTime < 41)
         {
-            RqstFrWinningNmbr_LastData_Tmr = false;
+            IsRoundDataRequested = false;
         }
         // After the spin, once the countdown is back above 10, this settles the round; it runs
         // every frame while SlotRunning holds, which lasts until the wheel animation ends.
@@ -171,7 +171,7 @@ public class MagicalCompassGamePlay : MonoBehaviour {
         // Numbers 10 and up map onto the same wheel position 0-9, e.g. 13 plays animation "3".
         if(WinningNumber > 9)
         {
-            WinningNumber = WinningNumber -= 10;
+            WinningNumber -= 10;
         }
         MagicalCompassWheel.mMagicalCompassWheel.PlayAnimation(WinningNumber+ "");
         if (GameModel.mTotalBetCoin > 0)
@@ -218,14 +218,14 @@ public class MagicalCompassGamePlay : MonoBehaviour {
             {
                 for (int i = 0; i < mPlacedCoin.transform.childCount; i++)
                 {
-                    mPlacedCoin.transform.GetChild(i).transform.GetChild(1).GetComponent<Text>().text = "0";
+                    mPlacedCoin.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = "0";
                 }
             }
             else
             {
                 for (int i = 0; i < mPlacedCoin.transform.childCount; i++)
                 {
-                    mPlacedCoin.transform.GetChild(i).transform.GetChild(1).GetComponent<Text>().text = GameModel.MagicalCompassBet[i] + "";
+                    mPlacedCoin.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = GameModel.MagicalCompassBet[i] + "";
                 }
             }
         }
@@ -282,7 +282,6 @@ public class MagicalCompassGamePlay : MonoBehaviour {
         {
             Multiplier = 9;
         }
-        int WinningAmt = placedBet[winningNumb] * Multiplier;
-        return WinningAmt;
+        return placedBet[winningNumb] * Multiplier;
     }
 }

@@ -59,14 +59,14 @@ public class QuitFunctionality : MonoBehaviour
         {
             if (pressAble)
             {
-                Color TempColor = new Color();
+                Color TempColor;
                 ColorUtility.TryParseHtmlString("#fffc00", out TempColor);
                 gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().color = TempColor;
                 gameObject.GetComponent<Button>().image.sprite = NonPressedImage;
             }
             else
             {
-                Color TempColor = new Color();
+                Color TempColor;
                 ColorUtility.TryParseHtmlString("#fff", out TempColor);
                 gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().color = TempColor;
                 gameObject.GetComponent<Button>().image.sprite = PrssedBtnImage;

@@ -64,7 +64,7 @@ public class ServerConnection : MonoBehaviour
 
     private void Awake()
     {
-        _InvokeSession();
+        StartPinging();
         server = this;
         CheckInternetConnectivity();
     }
@@ -109,7 +109,7 @@ public class ServerConnection : MonoBehaviour
     }
 
     #region Server Communication
-    public void _InvokeSession()
+    public void StartPinging()
     {
         InvokeRepeating("PingServer", 0f, 180f);
     }
@@ -547,7 +547,7 @@ public class ServerConnection : MonoBehaviour
         {
             Debug.Log(sfs.JoinedRooms[i]);
         }
-        _InvokeSession();
+        StartPinging();
         Application.LoadLevel("GameSelection");
     }
     void connectionissue()
@@ -941,39 +941,39 @@ public class ServerConnection : MonoBehaviour
                             obj.PutInt("totalBetAmt", PlayerPrefs.GetInt("TotalBet"));
                             string date = string.Empty + System.DateTime.Now.Year + "-" + System.DateTime.Now.Month + "-" + System.DateTime.Now.Day;
                             obj.PutUtfString("date", date);
-                            string mUseType = string.Empty;
-                            string a = StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey);
-                            if (a[4] == '0')
+                            string userType = string.Empty;
+                            string userId = StringEncryption.Decrypt(PlayerPrefs.GetString("USERNAME"), StringEncryption.mDefaultKey);
+                            if (userId[4] == '0')
                             {
-                                mUseType = "Admin";
-                                obj.PutUtfString("userType", mUseType);
+                                userType = "Admin";
+                                obj.PutUtfString("userType", userType);
                             }
-                            else if (a[4] == '1')
+                            else if (userId[4] == '1')
                             {
-                                mUseType = "Manager";
-                                obj.PutUtfString("userType", mUseType);
+                                userType = "Manager";
+                                obj.PutUtfString("userType", userType);
                             }
-                            else if (a[4] == '2')
+                            else if (userId[4] == '2')
                             {
-                                mUseType = "Agent";
-                                obj.PutUtfString("userType", mUseType);
+                                userType = "Agent";
+                                obj.PutUtfString("userType", userType);
                             }
                             else
                             {
-                                mUseType = "User";
-                                obj.PutUtfString("userType", mUseType);
+                                userType = "User";
+                                obj.PutUtfString("userType", userType);
                             }
 
                             UnityEngine.Debug.Log("Rqst for UpdateUserProfitDailyStatus " + obj.GetDump());
                             sfs.Send(new ExtensionRequest("UpdateUserProfitDailyStatus", obj));
-                            if (mUseType == "Agent")
+                            if (userType == "Agent")
                             {
                                 obj.PutUtfString("user_id", PlayerPrefs.GetString("Player_Manager_Id"));
                                 obj.PutUtfString("userType", "Manager");
                                 UnityEngine.Debug.Log("Rqst for UpdateUserProfitDailyStatus " + obj.GetDump());
                                 sfs.Send(new ExtensionRequest("UpdateUserProfitDailyStatus", obj));
                             }
-                            if (mUseType == "User")
+                            if (userType == "User")
                             {
                                 obj.PutUtfString("user_id", PlayerPrefs.GetString("Player_Agent_Id"));
                                 obj.PutUtfString("userType", "Agent");

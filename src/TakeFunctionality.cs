@@ -106,29 +106,29 @@ public class TakeFunctionality : MonoBehaviour
         }
         else
         {
-            Debug.Log("Take button is not available"); ;
+            Debug.Log("Take button is not available");
         }
     }
     void TakeButtonState(Button myButton, bool pressAble, bool buttonVisible)
     {
         if (pressAble)
         {
-            Color TempColor = new Color();
+            Color TempColor;
             ColorUtility.TryParseHtmlString("#59238c", out TempColor);
             myButton.transform.GetChild(0).gameObject.GetComponent<Text>().color = TempColor;
             myButton.image.sprite = NonPressedImage;
             myButton.interactable = pressAble;
-            myButton.transform.gameObject.SetActive(buttonVisible);
+            myButton.gameObject.SetActive(buttonVisible);
             RewardMessage.MessageInGamePlay.CrownAndAnchorMessage("Win", "GamePlay");
         }
         else
         {
-            Color TempColor = new Color();
+            Color TempColor;
             ColorUtility.TryParseHtmlString("#fffc00", out TempColor);
             myButton.transform.GetChild(0).gameObject.GetComponent<Text>().color = TempColor;
             myButton.image.sprite = PrssedBtnImage;
             myButton.interactable = pressAble;
-            myButton.transform.gameObject.SetActive(buttonVisible);
+            myButton.gameObject.SetActive(buttonVisible);
         }
     }
     public bool TakeButtonIntractable

@@ -103,7 +103,7 @@ public class Timer : MonoBehaviour
                     else {
                         TimerText.text = "00";
                     }
-                    Image tempImg = transform.gameObject.GetComponentInParent<Image>();
+                    Image tempImg = GetComponentInParent<Image>();
                     // The sprite array must have an entry for every second 0 to 59, or this index
                     // throws and only the outer catch logs it.
                     if (TimerImage[gametime] != null)

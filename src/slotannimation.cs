@@ -23,11 +23,11 @@ public class slotannimation : MonoBehaviour
     void OnEnable()
     {
 
-        for (int i = 0; i < myScrollRect.transform.GetChild(0).transform.childCount; i++)
+        for (int i = 0; i < myScrollRect.transform.GetChild(0).childCount; i++)
         {
             // Fills the reel with random symbols; AllImages needs at least six sprites.
             int imegIndex = UnityEngine.Random.Range(0, 6);
-            myScrollRect.transform.GetChild(0).transform.GetChild(i).transform.GetChild(0).GetComponent<Image>().sprite = AllImages[imegIndex];
+            myScrollRect.transform.GetChild(0).GetChild(i).GetChild(0).GetComponent<Image>().sprite = AllImages[imegIndex];
         }
 
     }

@@ -217,7 +217,7 @@ public class CrownAndAnchorGamePlay : MonoBehaviour
                     catch(System.Exception e)
                     {
                         Debug.Log("Exception in update");
-                        GetException();
+                        LeaveTableOnException();
                     }
                 }
                 else
@@ -263,7 +263,7 @@ public class CrownAndAnchorGamePlay : MonoBehaviour
     /// Any settlement failure is handled like a lost connection: the SmartFox link is dropped,
     /// scene callbacks are removed and game selection is loaded.
     /// </summary>
-    private void GetException()
+    private void LeaveTableOnException()
     {
         switch (GameModel.mSelectedGame)
         {
@@ -318,10 +318,10 @@ public class CrownAndAnchorGamePlay : MonoBehaviour
     {
         for (int a = 0; a < CoinPlacement.transform.childCount; a++)
         {
-            CoinPlacement.transform.GetChild(a).transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GameModel.CrownAndAnchorBet[a].ToString();
+            CoinPlacement.transform.GetChild(a).GetChild(0).GetChild(0).GetComponent<Text>().text = GameModel.CrownAndAnchorBet[a].ToString();
             if (GameModel.CrownAndAnchorBet[a] > 0)
             {
-                CoinPlacement.transform.GetChild(a).transform.GetChild(0).gameObject.SetActive(true);
+                CoinPlacement.transform.GetChild(a).GetChild(0).gameObject.SetActive(true);
             }
         }
     }
@@ -334,10 +334,10 @@ public class CrownAndAnchorGamePlay : MonoBehaviour
         GameModel.CanClearLastBet = false;
         for (int a = 0; a < CoinPlacement.transform.childCount; a++)
         {
-            CoinPlacement.transform.GetChild(a).transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text ="0";
-            if (CoinPlacement.transform.GetChild(a).transform.GetChild(0).gameObject.activeSelf)
+            CoinPlacement.transform.GetChild(a).GetChild(0).GetChild(0).GetComponent<Text>().text ="0";
+            if (CoinPlacement.transform.GetChild(a).GetChild(0).gameObject.activeSelf)
             {
-                CoinPlacement.transform.GetChild(a).transform.GetChild(0).gameObject.SetActive(false);
+                CoinPlacement.transform.GetChild(a).GetChild(0).gameObject.SetActive(false);
             }
         }
         GameObject.FindGameObjectWithTag("BetText").GetComponent<Text>().text = "0";

@@ -84,15 +84,15 @@ public class LastWinningNumber : MonoBehaviour
     {
         try
         {
-            int isindexIncrement = 0;
+            int imageIndex = 0;
             for (int a = 0; a < Numberoflastdata.Length / 3; a++)
             {
                 for (int b = 0; b < 3; b++)
                 {
                     // Digits are 1-based sprite indices; an unfilled 0 throws, and the catch
                     // leaves the rest of the rows unchanged.
-                    transform.GetChild(a).GetChild(b).GetComponent<Image>().sprite = Last5DataImage[Numberoflastdata[isindexIncrement] - 1];
-                    isindexIncrement++;
+                    transform.GetChild(a).GetChild(b).GetComponent<Image>().sprite = Last5DataImage[Numberoflastdata[imageIndex] - 1];
+                    imageIndex++;
                 }
             }
         }
