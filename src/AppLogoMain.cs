@@ -46,7 +46,7 @@ public class AppLogoMain : MonoBehaviour
 			if (ElapsedTimeDot > 0.5f) {
 				ElapsedTimeDot = 0;
 
-				string ImagePath = "1-Texture/Resources_new/bulg_single";
+				string ImagePath;
 				if (ImageIndex == 0) {
 					ImageIndex = 1;
 					ImagePath = "1-Texture/Resources_new/light_glow";

@@ -12,7 +12,7 @@ public class InternetAvailability : MonoBehaviour {
     }
     public bool IsInternetAvailable {
         get {
-            return (true);
+            return true;
         }
     }
     public void InternetCheck() {

@@ -29,10 +29,6 @@ public class LoadingAllData : MonoBehaviour
 
     private float TimeCounter = 0f;
     bool checkinternet = true;
-    /// <summary>
-    /// Never read or written in this class.
-    /// </summary>
-    private static Dictionary<string, int> ee;
     void OnEnable()
     {
         Debug.Log("Loading script Enable inloading!!!!!!!!!!!!!!!!!!");
@@ -706,7 +702,7 @@ public class LoadingAllData : MonoBehaviour
                 // Values past the array length are skipped rather than written.
                 if (i < GameModel.MagicalCompassBet.Length)
                 {
-                    GameModel.MagicalCompassBet[i] = int.Parse(num + string.Empty);
+                    GameModel.MagicalCompassBet[i] = int.Parse(num);
                 }
                 i++;
                 num = string.Empty;
@@ -739,7 +735,7 @@ public class LoadingAllData : MonoBehaviour
             {
                 // Unlike the Magical Compass parser there is no bounds check, so more values than
                 // CrownAndAnchorBet holds throw.
-                GameModel.CrownAndAnchorBet[i] = int.Parse(num + string.Empty);
+                GameModel.CrownAndAnchorBet[i] = int.Parse(num);
                 i++;
                 num = string.Empty;
             }
@@ -765,8 +761,7 @@ public class LoadingAllData : MonoBehaviour
         Debug.Log("SESSION ID FOR PLAYER GAME INFO : " + objIn.GetUtfString("session_id"));
         PlayerPrefs.SetString("SessionId", objIn.GetUtfString("session_id"));
        
-        string BetAmtForCnPlcment = objIn.GetUtfString("bets");
-        CoinPlacement(BetAmtForCnPlcment);
+        CoinPlacement(objIn.GetUtfString("bets"));
 
         // On the login path the scene leaves once the balance has arrived, without waiting for
         // other replies.
@@ -913,8 +908,7 @@ public class LoadingAllData : MonoBehaviour
         TimeCounter += Time.deltaTime;
         // Checks only on even whole seconds; checkinternet together with the 1 second reset limits
         // it to about one check per even second.
-        int Even = Mathf.FloorToInt(TimeCounter) % 2;
-        if (Even == 0 && checkinternet)
+        if (Mathf.FloorToInt(TimeCounter) % 2 == 0 && checkinternet)
         {
             checkinternet = false;
             InternetAvailability.mInternetAvailability.InternetCheck();

@@ -403,8 +403,7 @@ public class LoginServerConnection : MonoBehaviour
             }
 
 
-            string deviceMACAddress = string.Empty;
-            deviceMACAddress = SystemInfo.deviceUniqueIdentifier;
+            string deviceMACAddress = SystemInfo.deviceUniqueIdentifier;
             if (string.IsNullOrEmpty(deviceMACAddress))
             {
                 Debug.Log("deviceMACAddress " + deviceMACAddress);
@@ -450,8 +449,7 @@ public class LoginServerConnection : MonoBehaviour
                 dataObject.PutUtfString(GameModel.KEY_DOB, string.Empty);
             }
 
-            string deviceName = string.Empty;
-                deviceName = "android";
+            string deviceName = "android";
             if (string.IsNullOrEmpty(deviceName))
             {
                 deviceName = "desktop";
@@ -476,8 +474,7 @@ public class LoginServerConnection : MonoBehaviour
             GameModel.GameCommingFromLogin = true;
             dataObject.PutUtfString("user_Id", UserId);
             dataObject.PutUtfString("password", UserPass);
-            string deviceName = string.Empty;
-                deviceName = "android";
+            string deviceName = "android";
             if (string.IsNullOrEmpty(deviceName))
             {
                 deviceName = "desktop";
@@ -501,13 +498,7 @@ public class LoginServerConnection : MonoBehaviour
     {
         if (!sfs.IsConnected) { sfs.Connect(GameModel.ServerIP, GameModel.ServerPort); return; }
         Debug.Log("sdqkasdgquiwrgquirg");
-        string email1 = email.text;
-        string dob1 = dob.text;
-        string password1 = password.text;
-        string phonenumber1 = phonenumber.text;
-        string address1 = address.text;
-        string deviceMACAddress = string.Empty;
-        deviceMACAddress = SystemInfo.deviceUniqueIdentifier;
+        string deviceMACAddress = SystemInfo.deviceUniqueIdentifier;
         if (string.IsNullOrEmpty(deviceMACAddress))
         {
             Debug.Log("deviceMACAddress " + deviceMACAddress);
@@ -525,14 +516,13 @@ public class LoginServerConnection : MonoBehaviour
         PlayerPrefs.Save();
         ISFSObject dataObject = new SFSObject();
 
-        dataObject.PutUtfString("email", email1);
-        dataObject.PutUtfString("pass", password1);
-        dataObject.PutUtfString("dob", dob1);
-        dataObject.PutUtfString("ph_number", phonenumber1);
+        dataObject.PutUtfString("email", email.text);
+        dataObject.PutUtfString("pass", password.text);
+        dataObject.PutUtfString("dob", dob.text);
+        dataObject.PutUtfString("ph_number", phonenumber.text);
         dataObject.PutUtfString(GameModel.KEY_deviceMACAddress, deviceMACAddress);
-        dataObject.PutUtfString("addr", address1);
-        string deviceName = string.Empty;
-        deviceName = "desktop";
+        dataObject.PutUtfString("addr", address.text);
+        string deviceName = "desktop";
         if (string.IsNullOrEmpty(deviceName))
         {
             deviceName = "desktop";
@@ -548,9 +538,7 @@ public class LoginServerConnection : MonoBehaviour
         GameModel.GameCommingFromLogin = true;
         dataObject.PutUtfString(GameModel.KEY_email, LoginEmail.text);
         dataObject.PutUtfString(GameModel.KEY_password, LoginPassword.text);
-        string deviceName = string.Empty;
-        deviceName = "android";
-
+        string deviceName = "android";
         if (string.IsNullOrEmpty(deviceName))
         {
             deviceName = "desktop";
