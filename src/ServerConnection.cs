@@ -235,7 +235,7 @@ public class ServerConnection : MonoBehaviour
             case SelectedGame.CrownAndAnchor:
                 break;
         }
-        SmartFoxConnection.OnApplicationQuit();                 // the dropped connection is closed, not left open
+        SmartFoxConnection.OnApplicationQuit();
         SmartFoxConnection.Connection = null;
         server.UnregisterSFSSceneCallbacks();
         GameModel.mSelectedGame = SelectedGame.None;
@@ -992,7 +992,7 @@ public class ServerConnection : MonoBehaviour
                     }
                     else
                     {
-                        if (!IsCreditsValidityResent)               // a refused check is sent again once, not without end
+                        if (!IsCreditsValidityResent)
                         {
                             IsCreditsValidityResent = true;
                             UpdateUserDetailsOnServer(string.Empty, string.Empty);
