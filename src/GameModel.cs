@@ -159,8 +159,7 @@ public class GameModel : MonoBehaviour {
         double dbl_div_min = dblTimerValue / 60;
         double dbl_remainder_min = dbl_div_min % 60;
         double dbl_div_hrs = dbl_div_min / 60;
-        string strFormattedstring = ((int)dbl_div_hrs * -1).ToString("00") + ":" + ((int)dbl_remainder_min * -1).ToString("00") + ":" + ((int)dbl_remainder_sec * -1).ToString("00");
-        return strFormattedstring;
+        return ((int)dbl_div_hrs * -1).ToString("00") + ":" + ((int)dbl_remainder_min * -1).ToString("00") + ":" + ((int)dbl_remainder_sec * -1).ToString("00");
     }
 
     public static void StartBonusTimer() {

@@ -1,6 +1,3 @@
-using System.Resources;
-using System.Security;
-
 using UnityEngine;
 
 

@@ -32,13 +32,13 @@ public class MobileTimerAnnim : MonoBehaviour
         while (true)
         {
             // Toggles every 0.25 s; a color other than white first becomes white.
-            if (this.transform.gameObject.GetComponent<Image>().color == Color.white)
+            if (GetComponent<Image>().color == Color.white)
             {
-                this.transform.gameObject.GetComponent<Image>().color = Color.red;
+                GetComponent<Image>().color = Color.red;
             }
             else
             {
-                this.transform.gameObject.GetComponent<Image>().color = Color.white;
+                GetComponent<Image>().color = Color.white;
             }
             yield return new WaitForSeconds(0.25f);
         }
@@ -47,6 +47,6 @@ public class MobileTimerAnnim : MonoBehaviour
     void StopAnnimation()
     {
         StopCoroutine("StartAnnim");
-        this.transform.gameObject.GetComponent<Image>().color = Color.white;
+        GetComponent<Image>().color = Color.white;
     }
 }

@@ -13,7 +13,7 @@ public class Score : MonoBehaviour
     public Text BetText;
     public Text WinningAmt;
     public Text Hand_id;
-    int[] temp2 = new int[37];
+    int[] columnWinningAmt = new int[37];
 
     void Start()
     {
@@ -53,7 +53,6 @@ public class Score : MonoBehaviour
         ScoreText.text = GameModel.mTotalCoin.ToString();
 
         BetText.text = GameModel.mTotalBetCoin.ToString();
-        int[] temp = new int[37];
         for (int X = 0; X < Numbers.Count; X++)
         {
             // Adds the stake times the payout factor to each covered number; a 10 chip at factor
@@ -67,17 +66,17 @@ public class Score : MonoBehaviour
     /// </summary>
     void CalculateWinningAmount()
     {
-        int[] temp = new int[37];
-        int[] temp1 = new int[37];
+        int[] singleWinningAmt = new int[37];
+        int[] quadWinningAmt = new int[37];
 
         for (int i = 0; i < GameModel.mBetAmountSingleNum.Length; i++)
         {
-            temp[i] = GameModel.mBetAmountSingleNum[i] * 36;
+            singleWinningAmt[i] = GameModel.mBetAmountSingleNum[i] * 36;
         }
         int w = 0;
         for (int i = 1; i < GameModel.TotalSingleNumberWinnigAmt.Length; i++)
         {
-            temp2[i] = GameModel.mBetAmountColumn[w] * 12;
+            columnWinningAmt[i] = GameModel.mBetAmountColumn[w] * 12;
             if (i % 3 == 0)
             {
                 w++;
@@ -87,7 +86,7 @@ public class Score : MonoBehaviour
         for (int i = 1; i < GameModel.TotalSingleNumberWinnigAmt.Length; i++)
         {
             Debug.Log("i " + i + " j " + j);
-            temp1[i] = GameModel.mBetAmountQuard[j] * 9;
+            quadWinningAmt[i] = GameModel.mBetAmountQuard[j] * 9;
             if (i % 3 == 0)
             {
                 j++;
@@ -95,7 +94,7 @@ public class Score : MonoBehaviour
         }
         for (int i = 0; i < GameModel.TotalSingleNumberWinnigAmt.Length; i++)
         {
-            GameModel.TotalSingleNumberWinnigAmt[i] = temp[i] + temp2[i] + temp1[i];
+            GameModel.TotalSingleNumberWinnigAmt[i] = singleWinningAmt[i] + columnWinningAmt[i] + quadWinningAmt[i];
         }
     }
     public void UpdatePlayerData()

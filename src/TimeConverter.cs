@@ -13,10 +13,7 @@ public class TimeConverter : MonoBehaviour {
 		
 		DateTime dtTime = date + (DateTime.Now - DateTime.UtcNow);
 		
-		string strDateLine = dtTime.ToString("dd-MM-yyyy HH:mm");
-		
-		
-		return strDateLine;
+		return dtTime.ToString("dd-MM-yyyy HH:mm");
 	}  
 	
 	
