@@ -43,13 +43,9 @@ public class ClaimReferralPopup : MonoBehaviour
 			// An empty input only shows the error; nothing is sent.
 			if( InputFieldCode.text != string.Empty)
 			{
-				string user_api = PlayerPrefs.GetString(GameModel.KEY_userid);
-				string user_referal_code = InputFieldCode.text;
-				string user_referal = InputFieldCode.text;
-
 				// The code is stored before the check is called, since the check reads it from
 				// here.
-				ReferalCode = user_referal;
+				ReferalCode = InputFieldCode.text;
 				LoadingView.SetActive (true);
 				// The field is cleared right away, before any result comes back.
 				InputFieldCode.text = string.Empty;

@@ -22,9 +22,7 @@ public class FreeChipsPopup : MonoBehaviour
 		// Instance is only set after Start, so SharedButtonClicked fails if called before then.
 		Instance = this;
 
-		string id = PlayerPrefs.GetString (GameModel.KEY_userid);
-
-		TextReferralCode.text = id;
+		TextReferralCode.text = PlayerPrefs.GetString (GameModel.KEY_userid);
 
 		ButtonClose.onClick.AddListener (() =>
 		{

@@ -30,8 +30,6 @@ public class RestClient : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("plan_type", DeviceType);
 
-        Dictionary<string, string> headers = new Dictionary<string, string>();
-
         // The listing request posts to BaseUrl itself, with no path appended.
         WWW request = new WWW(BaseUrl, form);
 

@@ -52,7 +52,7 @@ namespace Facebook.Unity
 
         public static class Mobile
         {
-            public static void AppInvite(object appLinkUrl) => Console.WriteLine("FB.Mobile.AppInvite: " + appLinkUrl);
+            public static void AppInvite(Uri appLinkUrl) => Console.WriteLine("FB.Mobile.AppInvite: " + appLinkUrl);
         }
     }
 
